@@ -200,15 +200,18 @@ namespace ZenvaLia
             string sSpec = specFldrAppData + "\\prefs.txt";
 
 
-            using (StreamReader sr = new StreamReader(sSpec))
-            { 
-                while ( !sr.EndOfStream )
-                {
-                    sSpec = sr.ReadLine();
-                    if ( sSpec == "Use virtual keyboard for password entry" )
+            if ( File.Exists(sSpec) )
+            {
+                using (StreamReader sr = new StreamReader(sSpec))
+                { 
+                    while ( !sr.EndOfStream )
                     {
-                        retVal = true;
-                        break;
+                        sSpec = sr.ReadLine();
+                        if ( sSpec == "Use virtual keyboard for password entry" )
+                        {
+                            retVal = true;
+                            break;
+                        }
                     }
                 }
             }
