@@ -1600,6 +1600,8 @@ namespace ZenvaLia
             frmVirtualKB fkb = new frmVirtualKB();
             fkb.ShowDialog();
             fkb.Activate();
+            if (File.Exists(specFldrAppData + @"\momentaryData.txt"))
+                using (StreamReader sr = new StreamReader(specFldrAppData + @"\momentaryData.txt")) passWord = sr.ReadLine();
         }
 
         public string GetShortcutTargetFile(string shortcutFilename)
