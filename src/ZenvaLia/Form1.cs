@@ -1492,7 +1492,7 @@ namespace ZenvaLia
         private DateTime getLatestDTjobInJobsCache()
         {
             DateTime returnDT = DateTime.Now;
-            for(int i = jobsCache.GetUpperBound(0); i > 0; i--)
+            for(int i = jobsCache.GetUpperBound(0); i >= 0; i--)
             {
                 if(jobsCache[i] != null)
                 {
