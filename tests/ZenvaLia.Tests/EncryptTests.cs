@@ -1,4 +1,10 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
 using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
 using Xunit;
 
 namespace ZenvaLia.Tests
@@ -10,15 +16,191 @@ namespace ZenvaLia.Tests
 		{
 			Gui.Run(() =>
 			{
-				string file = Path.Combine(Gui.Work, "notes.txt");
-				File.WriteAllText(file, "secret text");
-				Form1 form = new Form1();
-				form.Show();
-				Gui.Handle(Gui.ChooseFiles(file), Gui.TypePassword("pw1"));
+				Form1 form = App.Start();
+				string summary = App.Open(form, "pw1", App.NewFile("notes.txt", "secret text"));
+				Assert.StartsWith("Batch Processing Completed: Files processed: 1, totaling 11  bytes", summary);
+				byte[] encrypted = File.ReadAllBytes(App.Output("encrypted/notes.txt.kpt"));
+				Assert.Equal(16, encrypted.Length);
+				Assert.NotEqual("secret text", System.Text.Encoding.ASCII.GetString(encrypted, 0, 11));
+			});
+		}
+
+		[Fact]
+		public void DecryptingAKptGivesTheOriginalBackAndDeletesTheKpt()
+		{
+			Gui.Run(() =>
+			{
+				Form1 form = App.Start();
+				App.Open(form, "pw1", App.NewFile("notes.txt", "secret text"));
+				string kpt = App.Output("encrypted/notes.txt.kpt");
+				Assert.StartsWith("Batch Processing Completed: Files processed: 1", App.Open(form, "pw1", kpt));
+				Assert.Equal("secret text", File.ReadAllText(App.Output("decrypted/notes.txt")));
+				Assert.False(File.Exists(kpt));
+			});
+		}
+
+		[Fact]
+		public void PasswordDialogRefusesAnEmptyPasswordAndRevealsCharacters()
+		{
+			Gui.Run(() =>
+			{
+				Form1 form = App.Start();
+				string file = App.NewFile("notes.txt", "secret text");
+				bool revealed = false;
+				int shown = 0;
+				Gui.Handle(Gui.ChooseFiles(file), f =>
+				{
+					if (!f.Text.StartsWith("Supply password")) return false;
+					if (shown++ == 0)
+					{
+						CheckBox reveal = Gui.All<CheckBox>(f).Single(c => c.Text == "Reveal password characters");
+						reveal.Checked = true;
+						revealed = Gui.All<TextBox>(f).Single().PasswordChar == '\0';
+						Gui.Click(f, "Use this password");
+						return false;
+					}
+					if (Gui.Message("Zero-length password is invalid") == null) return false;
+					Gui.Click(f, "Cancel");
+					return true;
+				});
+				Priv.Click(form, "open");
+				Gui.Pump(300);
+				Assert.True(revealed);
+				Assert.NotNull(Gui.Message("Zero-length password is invalid"));
+				Assert.False(form.busy);
+				Assert.False(Directory.Exists(App.Output("encrypted")));
+			});
+		}
+
+		[Fact]
+		public void ZeroLengthAndProgramFilesFilesAreNotEncrypted()
+		{
+			Gui.Run(() =>
+			{
+				Form1 form = App.Start();
+				string empty = App.NewFile("empty.txt", "");
+				string installed = App.NewFile("Program Files/app.cfg", "x");
+
+				string summary = App.Open(form, "pw", empty);
+				Assert.Contains("File \"empty.txt\" could not be encrypted because it is a zero-length file.", summary);
+				Assert.False(File.Exists(App.Output("encrypted/empty.txt.kpt")));
+
+				Gui.Messages.Clear();
+				Gui.Handle(Gui.ChooseFiles(installed));
+				Priv.Click(form, "open");
+				Assert.StartsWith("Disallowed file: app.cfg: \"ZenvaLia\" will not read-from or write-to a Program Files", Gui.Messages.Single());
+				Assert.False(form.busy);
+			});
+		}
+
+		[Fact]
+		public void BatchOfDroppedFilesAndFoldersProcessesEveryFile()
+		{
+			Gui.Run(() =>
+			{
+				Form1 form = App.Start();
+				string single = App.NewFile("a.txt", "aaaa");
+				App.NewFile("dir/b.txt", "bb");
+				App.NewFile("dir/sub/c.txt", "cccccc");
+				List<string> titles = new List<string>();
+				form.TextChanged += (s, e) => titles.Add(form.Text);
+				Gui.Handle(Gui.TypePassword("pw"));
+
+				App.Drop(form, single, Path.Combine(Gui.Work, "dir"));
+				Gui.PumpUntil(() => Gui.Message("Batch Processing Completed") != null);
+
+				Assert.StartsWith("Batch Processing Completed: Files processed: 3, totaling 12  bytes", Gui.Message("Batch Processing Completed"));
+				foreach (string name in new[] { "a.txt", "b.txt", "c.txt" }) Assert.True(File.Exists(App.Output("encrypted/" + name + ".kpt")), name);
+				Assert.Contains(titles, t => t.EndsWith(" of 3)"));
+			});
+		}
+
+		[Fact]
+		public void SeveralFilesFromFileOpenListTheDisallowedOnes()
+		{
+			Gui.Run(() =>
+			{
+				Form1 form = App.Start();
+				string summary = App.Open(form, "pw", App.NewFile("a.txt", "aaaa"), App.NewFile("Program Files/b.txt", "bb"));
+				Assert.NotNull(Gui.Message("1 of 2 files disallowed: The following were disallowed"));
+				Assert.StartsWith("Batch Processing Completed: Files processed: 1, totaling 4  bytes", summary);
+				Assert.False(File.Exists(App.Output("encrypted/b.txt.kpt")));
+			});
+		}
+
+		[Fact]
+		public void ShortcutIsProcessedAsItsTarget()
+		{
+			Gui.Run(() =>
+			{
+				Form1 form = App.Start();
+				string target = App.NewFile("target.txt", "target text");
+				string link = App.Shortcut("target.lnk", target);
+				byte[] linkBytes = File.ReadAllBytes(link);
+
+				App.Open(form, "pw", link);
+				Assert.True(File.Exists(App.Output("encrypted/target.txt.kpt")));
+				Assert.False(File.Exists(App.Output("encrypted/target.lnk.kpt")));
+				Assert.Equal(linkBytes, File.ReadAllBytes(link));
+			});
+		}
+
+		[Fact]
+		public void CancelStopsTheOperationAndClosingWhileBusyIsRefused()
+		{
+			Gui.Run(() =>
+			{
+				Form1 form = App.Start();
+				string big = Path.Combine(Gui.Work, "big.bin");
+				using (FileStream fs = File.Create(big)) fs.SetLength(64L * 1024 * 1024);
+				Gui.Handle(Gui.ChooseFiles(big), Gui.TypePassword("pw"));
+				Priv.Click(form, "open");
+				Assert.True(form.busy);
+
+				form.Close();
+				Assert.NotNull(Gui.Message("Busy!: One or more files are currently being processed!"));
+				Assert.False(form.IsDisposed);
+
+				Priv.Call(form, "btnCancel_Click", form, EventArgs.Empty);
+				Gui.PumpUntil(() => Gui.Message("Operation was Canceled") != null);
+				Assert.Equal("Operation was Canceled: The file or batch operation was canceled.", Gui.Message("Operation was Canceled"));
+				Assert.NotNull(Gui.Message("Cancel?: There is a file or batch operation in progress."));
+				Assert.Null(Gui.Message("Batch Processing Completed"));
+			});
+		}
+
+		[Fact]
+		public void VirtualKeyboardPasswordIsUsedForTheOperation()
+		{
+			Gui.Run(() =>
+			{
+				Form1 form = App.Start();
+				string file = App.NewFile("notes.txt", "secret text");
+				Priv.Click(form, "useVirtualKeyboardToAvoidKeyloggerRiskWhenEnteringPassword");
+				// Screen places of the keys (1366x768 screen, window centred): Shift, A, b, c.
+				Point[] keys = { new Point(470, 380), new Point(514, 346), new Point(661, 380), new Point(597, 380) };
+				Gui.Handle(Gui.ChooseFiles(file), f =>
+				{
+					if (!(f is frmVirtualKB)) return false;
+					f.BeginInvoke((Action)(() =>
+					{
+						foreach (Point key in keys)
+						{
+							Cursor.Position = key;
+							Priv.Call(f, "frmVirtualKB_Click", f, EventArgs.Empty);
+						}
+						Gui.Click(f, "Save");
+					}));
+					return true;
+				});
 				Priv.Click(form, "open");
 				Gui.PumpUntil(() => Gui.Message("Batch Processing Completed") != null);
-				Assert.Contains("Files processed: 1, totaling 11  bytes", Gui.Message("Batch Processing Completed"));
-				Assert.True(File.Exists(Path.Combine(Gui.AppData, "output/encrypted/notes.txt.kpt")));
+				Assert.NotNull(Gui.Message("Password Okay"));
+				Assert.False(File.Exists(Path.Combine(Gui.AppData, "momentaryData.txt")));
+
+				Priv.Click(form, "useVirtualKeyboardToAvoidKeyloggerRiskWhenEnteringPassword");
+				App.Open(form, "Abc", App.Output("encrypted/notes.txt.kpt"));
+				Assert.Equal("secret text", File.ReadAllText(App.Output("decrypted/notes.txt")));
 			});
 		}
 	}

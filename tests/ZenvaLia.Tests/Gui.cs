@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
@@ -25,6 +26,7 @@ namespace ZenvaLia.Tests
 		public static Func<Form, bool> Handler;
 		public static string AppData, Work;
 
+		private static readonly List<Exception> errors = new List<Exception>();
 		private static readonly HashSet<Form> answered = new HashSet<Form>();
 		private static readonly FieldInfo msgText = typeof(MessageBox).GetNestedType("MessageBoxForm", BindingFlags.NonPublic)
 			.GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
@@ -42,24 +44,55 @@ namespace ZenvaLia.Tests
 			Messages.Clear(); Replies.Clear(); answered.Clear(); Handler = null;
 
 			ExceptionDispatchInfo error = null;
-			Thread thread = new Thread(() =>
+			ManualResetEvent done = new ManualResetEvent(false);
+			work.Add(() =>
 			{
-				SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
 				System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 };
 				timer.Tick += (s, e) => AnswerDialogs();
 				timer.Start();
-				try { body(); }
+				try
+				{
+					body();
+					if (errors.Count > 0) throw errors[0];
+				}
 				catch (Exception ex) { error = ExceptionDispatchInfo.Capture(ex); }
 				finally
 				{
 					timer.Dispose();
 					foreach (Form f in Application.OpenForms.Cast<Form>().ToList()) f.Dispose();
+					Pump(100);
+					errors.Clear();
+					done.Set();
 				}
 			});
+			if (!done.WaitOne(TimeSpan.FromMinutes(3))) throw new TimeoutException("UI thread did not finish; messages: " + string.Join(" | ", Messages));
+			if (error != null) error.Throw();
+		}
+
+		// Mono's Windows Forms posts every synchronization-context callback to the thread that
+		// first made one, so all the tests' forms live on this one thread.
+		private static readonly BlockingCollection<Action> work = StartUiThread();
+
+		private static BlockingCollection<Action> StartUiThread()
+		{
+			BlockingCollection<Action> queue = new BlockingCollection<Action>();
+			Thread thread = new Thread(() =>
+			{
+				SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+				Application.ThreadException += (s, e) =>
+				{
+					// Mono still delivers X events to windows of forms already disposed; those
+					// failures inside Windows Forms are not the program's.
+					bool stale = (e.Exception is ObjectDisposedException || e.Exception is NullReferenceException)
+						&& e.Exception.TargetSite != null && e.Exception.TargetSite.DeclaringType.Assembly == typeof(Form).Assembly;
+					if (!stale) errors.Add(e.Exception);
+				};
+				foreach (Action action in queue.GetConsumingEnumerable()) action();
+			});
+			thread.IsBackground = true;
 			thread.SetApartmentState(ApartmentState.STA);
 			thread.Start();
-			if (!thread.Join(TimeSpan.FromMinutes(3))) throw new TimeoutException("UI thread did not finish; messages: " + string.Join(" | ", Messages));
-			if (error != null) error.Throw();
+			return queue;
 		}
 
 		/// <summary>Pumps messages until cond holds; fails after the timeout.</summary>
