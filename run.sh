@@ -1,11 +1,11 @@
 #!/bin/bash
 # Builds ZenvaLia, then starts it (./run.sh start) or runs all its tests (./run.sh test).
-# Installs what a new Debian machine lacks (Mono, libgdiplus, Xvfb, gcc) on the way.
+# Installs what a new Debian machine lacks (Mono, libgdiplus, Xvfb, openbox, gcc) on the way.
 set -e
 cd "$(dirname "$0")"
 
 missing=""
-for pkg in mono-devel libgdiplus xvfb xauth gcc; do
+for pkg in mono-devel libgdiplus xvfb xauth openbox gcc; do
     dpkg -s "$pkg" >/dev/null 2>&1 || missing="$missing $pkg"
 done
 if [ -n "$missing" ]; then
@@ -28,7 +28,8 @@ case "$1" in
         exec "${XVFB[@]}" mono src/ZenvaLia/bin/Debug/net48/ZenvaLia.exe
         ;;
     test)
-        exec "${XVFB[@]}" dotnet test tests/ZenvaLia.Tests/ZenvaLia.Tests.csproj
+        # A window manager (openbox) lets the tests minimize and restore the window.
+        exec "${XVFB[@]}" sh -c 'openbox & exec dotnet test tests/ZenvaLia.Tests/ZenvaLia.Tests.csproj'
         ;;
     *)
         echo "usage: $0 start|test" >&2
