@@ -1963,6 +1963,8 @@ namespace ZenvaLia
 
             // Ensure the output location is a directory specific to this program.
             collectOutputInSingleDirectoryToolStripMenuItem.Checked     = true;
+            sameDirectoryAsInputFileToolStripMenuItem.Checked           = false;
+            userSelectedDirectoryToolStripMenuItem.Checked              = false;
             openOutputDirectoryAfterEncryptionDecryptionToolStripMenuItem.Checked   = true;
 
             // A few options are always set for a scheduled job.
