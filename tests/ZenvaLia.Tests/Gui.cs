@@ -101,6 +101,7 @@ namespace ZenvaLia.Tests
 			Stopwatch sw = Stopwatch.StartNew();
 			while (!cond())
 			{
+				if (errors.Count > 0) throw errors[0];
 				if (sw.Elapsed.TotalSeconds > seconds) throw new TimeoutException("Condition not met; messages: " + string.Join(" | ", Messages));
 				Application.DoEvents();
 				Thread.Sleep(20);
@@ -188,6 +189,12 @@ namespace ZenvaLia.Tests
 
 		private static void AnswerDialogs()
 		{
+			// After a failure in the program, close its dialogs so that the test can end.
+			if (errors.Count > 0)
+			{
+				foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList()) f.DialogResult = DialogResult.Cancel;
+				return;
+			}
 			Form form = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && f.Modal && !answered.Contains(f));
 			if (form == null) return;
 			if (msgText.DeclaringType.IsInstanceOfType(form))
