@@ -15,7 +15,7 @@ using Xunit;
 namespace ZenvaLia.Tests
 {
 	/// <summary>
-	/// Runs the program's forms on a UI thread of their own, as a user would use them: a timer
+	/// Runs the program's forms on one UI thread, as a user would use them: a timer
 	/// answers each modal dialog that opens (message boxes are recorded and answered "OK"/"Yes"
 	/// unless a reply is queued; other dialogs go to the test's own handler).
 	/// </summary>
