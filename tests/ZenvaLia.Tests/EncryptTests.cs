@@ -152,7 +152,8 @@ namespace ZenvaLia.Tests
 			{
 				Form1 form = App.Start();
 				string big = Path.Combine(Gui.Work, "big.bin");
-				using (FileStream fs = File.Create(big)) fs.SetLength(64L * 1024 * 1024);
+				// Large enough that the backup and encryption still run when the cancel is confirmed.
+				using (FileStream fs = File.Create(big)) fs.SetLength(256L * 1024 * 1024);
 				Gui.Handle(Gui.ChooseFiles(big), Gui.TypePassword("pw"));
 				Priv.Click(form, "open");
 				Assert.True(form.busy);
@@ -166,6 +167,7 @@ namespace ZenvaLia.Tests
 				Assert.Equal("Operation was Canceled: The file or batch operation was canceled.", Gui.Message("Operation was Canceled"));
 				Assert.NotNull(Gui.Message("Cancel?: There is a file or batch operation in progress."));
 				Assert.Null(Gui.Message("Batch Processing Completed"));
+				Directory.Delete(Path.GetDirectoryName(Gui.Work), true);
 			});
 		}
 
