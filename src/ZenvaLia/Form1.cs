@@ -854,7 +854,7 @@ namespace ZenvaLia
             if (!File.Exists(jobsFinished))         File.Create(jobsFinished).Close();
 
             // Clean up output directory depending on user's preference.
-            this.cleanAppropriateOutputDirectory();
+            if (cleanOutputDirectoryOnStartUpToolStripMenuItem.Checked) this.cleanAppropriateOutputDirectory();
         }
 
         private void createSpecialAppDataFolderIfNeeded()

@@ -128,7 +128,7 @@ namespace ZenvaLia.Tests
 		}
 
 		[Fact]
-		public void OutputIsCleanedAtStartAndWhenTheOptionIsCheckedKeepingBackupsAndZips()
+		public void OutputIsCleanedWhenTheOptionIsCheckedAndAtStartWhileSavedCheckedKeepingBackupsAndZips()
 		{
 			Gui.Run(() =>
 			{
@@ -140,13 +140,17 @@ namespace ZenvaLia.Tests
 				File.WriteAllText(App.Output("archived/old.zip"), "x");
 
 				Form1 form = App.Start();
+				Assert.True(File.Exists(App.Output("encrypted/old.txt.kpt")));
+				Priv.Click(form, "cleanOutputDirectoryOnStartUp");
 				Assert.False(File.Exists(App.Output("encrypted/old.txt.kpt")));
 				Assert.True(File.Exists(App.Output("backups/old.txt.bak")));
 				Assert.True(File.Exists(App.Output("archived/old.zip")));
 
 				File.WriteAllText(App.Output("encrypted/new.txt.kpt"), "x");
-				Priv.Click(form, "cleanOutputDirectoryOnStartUp");
+				form.Close();
+				App.Start();
 				Assert.False(File.Exists(App.Output("encrypted/new.txt.kpt")));
+				Assert.True(File.Exists(App.Output("backups/old.txt.bak")));
 			});
 		}
 
