@@ -619,6 +619,7 @@ namespace ZenvaLia
                         line = sr.ReadLine();
                         if (line == @"start program when Windows starts") this.startProgramWhenWindowsLaunchesToolStripMenuItem1.Checked = true;
                         else this.startProgramWhenWindowsLaunchesToolStripMenuItem1.Checked = false;
+                        if (this.startProgramWhenWindowsLaunchesToolStripMenuItem1.Checked) Registry.CurrentUser.OpenSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Run", true).SetValue(@"ZenvaLia", Application.ExecutablePath.ToString());
                     }
 
                     // Whether to start the program minimized to the taskbar tray: line 11.

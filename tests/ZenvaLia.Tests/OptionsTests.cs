@@ -196,14 +196,17 @@ namespace ZenvaLia.Tests
 				Priv.Call(form, "startProgramWhenWindowsLaunchesToolStripMenuItem1_Click", form, EventArgs.Empty);
 				using (RegistryKey run = Registry.CurrentUser.OpenSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Run"))
 					Assert.Equal(Application.ExecutablePath, run.GetValue("ZenvaLia"));
-				Priv.Call(form, "startProgramWhenWindowsLaunchesToolStripMenuItem1_Click", form, EventArgs.Empty);
-				using (RegistryKey run = Registry.CurrentUser.OpenSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Run"))
-					Assert.Null(run.GetValue("ZenvaLia"));
 				form.Close();
 
 				Form1 again = App.Start();
 				Assert.Equal(FormWindowState.Minimized, again.WindowState);
 				Assert.False(again.Visible);
+				Assert.True(Priv.Get<ToolStripMenuItem>(again, "startProgramWhenWindowsLaunchesToolStripMenuItem1").Checked);
+				using (RegistryKey run = Registry.CurrentUser.OpenSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Run"))
+					Assert.Equal(Application.ExecutablePath, run.GetValue("ZenvaLia"));
+				Priv.Call(again, "startProgramWhenWindowsLaunchesToolStripMenuItem1_Click", again, EventArgs.Empty);
+				using (RegistryKey run = Registry.CurrentUser.OpenSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Run"))
+					Assert.Null(run.GetValue("ZenvaLia"));
 			});
 		}
 
