@@ -637,6 +637,7 @@ namespace ZenvaLia
                             this.programShouldStartMinimizedToSystemTrayToolStripMenuItem.Checked = false;
                             if (this.preserveFormLocationAcrossRunsToolStripMenuItem.Checked)
                             {
+                                this.StartPosition = FormStartPosition.Manual;
                                 this.Location = this.lastFrmLoc;
                                 this.Visible = true;
                             } else

@@ -167,11 +167,15 @@ namespace ZenvaLia.Tests
 				bool[] states = toggled.Select(o => Priv.Menu(form, o).Checked).ToArray();
 				form.idleMinutes = 7;
 				form.minsBeforeJob = 90;
+				form.Location = new System.Drawing.Point(120, 90);
+				Gui.Pump(300);
+				System.Drawing.Point saved = form.Location;
 				form.Close();
 				Assert.Equal(16, File.ReadAllLines(Path.Combine(Gui.AppData, "prefs.txt")).Length);
 
 				Form1 again = App.Start();
 				Assert.Equal(states, toggled.Select(o => Priv.Menu(again, o).Checked));
+				Assert.Equal(saved, again.Location);
 				Assert.False(Priv.Menu(again, "collectOutputInSingleDirectory").Checked);
 				Assert.Equal(7, again.idleMinutes);
 				Assert.Equal(90, again.minsBeforeJob);
