@@ -897,6 +897,7 @@ namespace ZenvaLia
                 byte[] inBuffer = new byte[bufferSize];
                 int BytesRead;
                 int bytesRead = 0;
+                int lastPercentDone = -1;
                 do
                 {
                     if (userCanceled) return;
@@ -909,6 +910,8 @@ namespace ZenvaLia
                         // Just in case somehow we went beyond 100 when counting bytes for progbar.
                         int percentDone = Convert.ToInt32((double)bytesRead * ((double)100 / (double)operableFilesize));
                         if (percentDone > 100) percentDone = 100;
+                        if (percentDone == lastPercentDone) continue;
+                        lastPercentDone = percentDone;
                         sFileProg = Path.GetFileName(fileIn);
                         if (sFileProg.Length > 30) sFileProg = sFileProg.Substring(0, 13) + "..." + sFileProg.Substring(sFileProg.Length - 14, 14);
                         this.sFileProg = @"""" + sFileProg + @""": " + percentDone.ToString() + "%";
@@ -1140,6 +1143,7 @@ namespace ZenvaLia
                 byte[] inBuffer = new byte[bufferSize];
                 int BytesRead;
                 int bytesRead = 0;
+                int lastPercentDone = -1;
                 do
                 {
                     if (userCanceled) return;
@@ -1152,6 +1156,8 @@ namespace ZenvaLia
                         // Just in case somehow we went beyond 100 when counting bytes for progbar.
                         int percentDone = Convert.ToInt32((double)bytesRead * ((double)100 / (double)operableFilesize));
                         if (percentDone > 100) percentDone = 100;
+                        if (percentDone == lastPercentDone) continue;
+                        lastPercentDone = percentDone;
                         sFileProg = Path.GetFileName(fileIn);
                         if (sFileProg.Length > 30) sFileProg = sFileProg.Substring(0, 13) + "..." + sFileProg.Substring(sFileProg.Length - 14, 14);
                         this.sFileProg = @"""" + sFileProg + @""": " + percentDone.ToString() + "%";

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Drawing;
 using System.IO;
 using System.Linq;
@@ -125,6 +126,30 @@ namespace ZenvaLia.Tests
 				Assert.NotNull(Gui.Message("1 of 2 files disallowed: The following were disallowed"));
 				Assert.StartsWith("Batch Processing Completed: Files processed: 1, totaling 4  bytes", summary);
 				Assert.False(File.Exists(App.Output("encrypted/b.txt.kpt")));
+			});
+		}
+
+		[Fact]
+		public void ProgressIsReportedOncePerPercentWhileEncryptingAndDecrypting()
+		{
+			Gui.Run(() =>
+			{
+				Form1 form = App.Start();
+				List<int> percents = new List<int>();
+				Priv.Get<BackgroundWorker>(form, "batchWorker").ProgressChanged += (s, e) =>
+				{
+					if ((string)e.UserState == "fileOnlyOne") percents.Add(e.ProgressPercentage);
+				};
+				string file = Path.Combine(Gui.Work, "one.bin");
+				File.WriteAllBytes(file, new byte[1024 * 1024]);
+				foreach (string input in new[] { file, App.Output("encrypted/one.bin.kpt") })
+				{
+					percents.Clear();
+					App.Open(form, "pw", input);
+					Assert.Equal(percents.Distinct(), percents);
+					Assert.Equal(100, percents.Last());
+				}
+				Assert.Equal(new byte[1024 * 1024], File.ReadAllBytes(App.Output("decrypted/one.bin")));
 			});
 		}
 
