@@ -1596,6 +1596,7 @@ namespace ZenvaLia
 
             this.frmGetPassword.ShowDialog();
             this.frmGetPassword.Activate();
+            this.frmGetPassword.Dispose();
         }
 
         private void btnCancelSavePw_Click(object sender, EventArgs e)
@@ -1608,6 +1609,7 @@ namespace ZenvaLia
             frmVirtualKB fkb = new frmVirtualKB();
             fkb.ShowDialog();
             fkb.Activate();
+            fkb.Dispose();
             if (File.Exists(specFldrAppData + @"\momentaryData.txt"))
                 using (StreamReader sr = new StreamReader(specFldrAppData + @"\momentaryData.txt")) passWord = sr.ReadLine();
         }
@@ -2165,6 +2167,7 @@ namespace ZenvaLia
             frmJobScheduler.StartPosition = FormStartPosition.CenterParent;
             frmJobScheduler.TopMost = true;
             frmJobScheduler.ShowDialog();
+            frmJobScheduler.Dispose();
         }
 
         private void schedulerToolStripMenuItem_Click(object sender, EventArgs e)

@@ -930,6 +930,7 @@ namespace ZenvaLia
 
             f.ShowDialog();
             f.Activate();
+            f.Dispose();
         }
 
         private void serializeJobInfoToDisk(clsJobInfo ji)

@@ -206,9 +206,11 @@ namespace ZenvaLia.Tests
 				Priv.Click(form, "useVirtualKeyboardToAvoidKeyloggerRiskWhenEnteringPassword");
 				// Screen places of the keys (1366x768 screen, window centred): Shift, A, b, c.
 				Point[] keys = { new Point(470, 380), new Point(514, 346), new Point(661, 380), new Point(597, 380) };
+				Form keyboard = null;
 				Gui.Handle(Gui.ChooseFiles(file), f =>
 				{
 					if (!(f is frmVirtualKB)) return false;
+					keyboard = f;
 					f.BeginInvoke((Action)(() =>
 					{
 						foreach (Point key in keys)
@@ -224,10 +226,13 @@ namespace ZenvaLia.Tests
 				Gui.PumpUntil(() => Gui.Message("Batch Processing Completed") != null);
 				Assert.NotNull(Gui.Message("Password Okay"));
 				Assert.False(File.Exists(Path.Combine(Gui.AppData, "momentaryData.txt")));
+				Assert.True(keyboard.IsDisposed);
 
 				Priv.Click(form, "useVirtualKeyboardToAvoidKeyloggerRiskWhenEnteringPassword");
 				App.Open(form, "Abc", App.Output("encrypted/notes.txt.kpt"));
 				Assert.Equal("secret text", File.ReadAllText(App.Output("decrypted/notes.txt")));
+				// Mono ends the process when an undisposed dialog and its message boxes are finalized together.
+				Assert.True(Priv.Get<Form>(form, "frmGetPassword").IsDisposed);
 			});
 		}
 	}

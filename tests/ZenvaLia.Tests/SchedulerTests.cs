@@ -69,8 +69,10 @@ namespace ZenvaLia.Tests
 				Form1 form = App.Start();
 				Priv.Click(form, "useVirtualKeyboardToAvoidKeyloggerRiskWhenEnteringPassword");
 				string a = App.NewFile("a.txt", "aaaa");
+				Form scheduler = null, keyboard = null;
 				Gui.Handle(OnScheduler(sched =>
 				{
+					scheduler = sched;
 					Assert.True(Priv.Get<PictureBox>(sched, "picKB").Visible);
 					Press(sched, "btnAddFile_Click");
 					Press(sched, "picKB_Click");
@@ -79,6 +81,7 @@ namespace ZenvaLia.Tests
 				}), Gui.ChooseFiles(a), f =>
 				{
 					if (!(f is frmVirtualKB)) return false;
+					keyboard = f;
 					f.BeginInvoke((Action)(() =>
 					{
 						Cursor.Position = new System.Drawing.Point(514, 346);
@@ -91,6 +94,7 @@ namespace ZenvaLia.Tests
 				Assert.NotNull(Gui.Message("Job Saved Successfully"));
 				Assert.True(File.Exists(Pending("job1.dat")));
 				Assert.Contains("\u0001a", Encoding.UTF8.GetString(File.ReadAllBytes(Pending("job1.dat"))));
+				Assert.True(scheduler.IsDisposed && keyboard.IsDisposed);
 			});
 		}
 
