@@ -462,10 +462,10 @@ namespace ZenvaLia
         {
             string fileout = origFilepath;
 
-            // fileout was filename with extension chopped off.  We need to re-build it.
+            // Re-build the path with its whole extension, however long (e.g. '.docx').
             if (Path.GetExtension(origFilepath).Length > 4)
             {
-                string doubleExt = Path.GetExtension(origFilepath).Substring(0,4);
+                string doubleExt = Path.GetExtension(origFilepath);
                 fileout = Path.GetDirectoryName(origFilepath) + @"\" + Path.GetFileNameWithoutExtension(origFilepath);
                 fileout += doubleExt;
             }
@@ -873,13 +873,14 @@ namespace ZenvaLia
 
         public void Decrypt(string fileIn, string fileOut, string Password, int fileNum, int totalNumFiles)
         {
+            FileStream fsIn = null, fsOut = null;
             try
             {
                 long operableFilesize = new FileInfo(fileIn).Length;
 
                 // Create the file streams to handle the input and output files.
-                FileStream fsIn = new FileStream(fileIn, FileMode.Open, FileAccess.Read);
-                FileStream fsOut = new FileStream(fileOut, FileMode.Create, FileAccess.Write);
+                fsIn = new FileStream(fileIn, FileMode.Open, FileAccess.Read);
+                fsOut = new FileStream(fileOut, FileMode.Create, FileAccess.Write);
 
                 // Create an instance of Rijndael and get the key and IV from the old password.
                 // Password, as entered by the user, is not the key, but is used to derive a key.... and IV as well.
@@ -900,7 +901,7 @@ namespace ZenvaLia
                 int lastPercentDone = -1;
                 do
                 {
-                    if (userCanceled) return;
+                    if (userCanceled) { fsOut.Close(); File.Delete(fileOut); return; }
 
                     BytesRead = fsIn.Read(inBuffer, 0, bufferSize);
                     bytesRead += BytesRead;
@@ -930,9 +931,20 @@ namespace ZenvaLia
 
                 if (deleteEncryptedFilesAfterDecryptionToolStripMenuItem.Checked) File.Delete(fileIn);
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-                // Don't sweat it.
+                // An output still open is incomplete (a wrong password, or a read or write error): remove it and report the file.
+                if (fsOut != null && fsOut.CanWrite)
+                {
+                    fsOut.Close();
+                    File.Delete(fileOut);
+                    appendToOpMsgsFile(@"File """ + Path.GetFileName(fileIn) + @""" could not be decrypted: " + ex.Message + @"  ");
+                }
+            }
+            finally
+            {
+                if (fsIn != null) fsIn.Close();
+                if (fsOut != null) fsOut.Close();
             }
         }
 
@@ -1112,6 +1124,7 @@ namespace ZenvaLia
 
         public void Encrypt(string fileIn, string fileOut, string Password, int fileNum, int totalNumFiles)
         {
+            FileStream fsIn = null, fsOut = null;
             try
             {
                 // Get file size.
@@ -1125,8 +1138,8 @@ namespace ZenvaLia
                 }
 
                 // Create the file streams to handle the input and output files.
-                FileStream fsIn = new FileStream(fileIn, FileMode.Open, FileAccess.Read);
-                FileStream fsOut = new FileStream(fileOut, FileMode.Create, FileAccess.Write);
+                fsIn = new FileStream(fileIn, FileMode.Open, FileAccess.Read);
+                fsOut = new FileStream(fileOut, FileMode.Create, FileAccess.Write);
 
                 // Create an instance of Rijndael and get the key and IV from the password.
                 byte[] deriveSaltBytes = Encoding.ASCII.GetBytes("SALT_PLACEHOLDER");
@@ -1146,7 +1159,7 @@ namespace ZenvaLia
                 int lastPercentDone = -1;
                 do
                 {
-                    if (userCanceled) return;
+                    if (userCanceled) { fsOut.Close(); File.Delete(fileOut); return; }
 
                     BytesRead = fsIn.Read(inBuffer, 0, bufferSize);
                     bytesRead += BytesRead;
@@ -1197,9 +1210,20 @@ namespace ZenvaLia
                     }
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-                // Don't sweat anything here.
+                // An output still open is incomplete (a read or write error): remove it and report the file.
+                if (fsOut != null && fsOut.CanWrite)
+                {
+                    fsOut.Close();
+                    File.Delete(fileOut);
+                    appendToOpMsgsFile(@"File """ + Path.GetFileName(fileIn) + @""" could not be encrypted: " + ex.Message + @"  ");
+                }
+            }
+            finally
+            {
+                if (fsIn != null) fsIn.Close();
+                if (fsOut != null) fsOut.Close();
             }
         }
 

@@ -37,6 +37,14 @@ namespace ZenvaLia.Tests
 				Assert.StartsWith("Batch Processing Completed: Files processed: 1", App.Open(form, "pw1", kpt));
 				Assert.Equal("secret text", File.ReadAllText(App.Output("decrypted/notes.txt")));
 				Assert.False(File.Exists(kpt));
+
+				// A longer extension comes back whole; a wrong password leaves no output and is reported.
+				App.Open(form, "pw1", App.NewFile("report.docx", "report body"));
+				string report = App.Output("encrypted/report.docx.kpt");
+				Assert.Contains("File \"report.docx.kpt\" could not be decrypted: ", App.Open(form, "wrong", report));
+				Assert.False(File.Exists(App.Output("decrypted/report.docx")));
+				App.Open(form, "pw1", report);
+				Assert.Equal("report body", File.ReadAllText(App.Output("decrypted/report.docx")));
 			});
 		}
 
