@@ -430,8 +430,8 @@ namespace ZenvaLia
             DialogResult result = MessageBox.Show(msg, @"Cancel?", MessageBoxButtons.YesNo);
             if (result == DialogResult.Yes)
             {
+                // busy stays set until the worker has stopped (batchWorker_RunWorkerCompleted).
                 userCanceled = true;
-                busy = false;
             }
         }
 
@@ -1261,7 +1261,6 @@ namespace ZenvaLia
                 string msg = @"One or more files are currently being processed!";
                 MessageBox.Show(msg, @"Busy!");
                 e.Cancel = true;
-                this.userCanceled = false;
                 return;
             }
 
@@ -1309,6 +1308,8 @@ namespace ZenvaLia
 
         private void Form1_DragDrop(object sender, DragEventArgs e)
         {
+            // More files while a batch runs would change its password and start the worker again.
+            if (busy) { MessageBox.Show(@"One or more files are currently being processed!", @"Busy!"); return; }
             try
             {
                 this.Text = @"Please wait... enqueing files...";
@@ -1555,6 +1556,8 @@ namespace ZenvaLia
 
         private void getPassword()
         {
+            // A password from an earlier operation or job is not this one's: a canceled dialog leaves it empty.
+            passWord = string.Empty;
             frmGetPassword = new Form();
             frmGetPassword.Size = new Size(this.Width - 20, 200);
             frmGetPassword.Text = @"Supply password for file operation(s)";
@@ -1630,6 +1633,7 @@ namespace ZenvaLia
 
         private void getPwFromVirtualKB()
         {
+            passWord = string.Empty;
             frmVirtualKB fkb = new frmVirtualKB();
             fkb.ShowDialog();
             fkb.Activate();
@@ -1817,6 +1821,7 @@ namespace ZenvaLia
 
         private void openToolStripMenuItem_Click(object sender, EventArgs e)
         {
+            if (busy) { MessageBox.Show(@"One or more files are currently being processed!", @"Busy!"); return; }
             OpenFileDialog ofd          = new OpenFileDialog();
             ofd.Filter                  = "Any File (*.*)|*.*";
             ofd.AutoUpgradeEnabled      = true;

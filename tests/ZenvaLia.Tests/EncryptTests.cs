@@ -54,6 +54,7 @@ namespace ZenvaLia.Tests
 			Gui.Run(() =>
 			{
 				Form1 form = App.Start();
+				App.Open(form, "earlier", App.NewFile("earlier.txt", "e"));
 				string file = App.NewFile("notes.txt", "secret text");
 				bool revealed = false;
 				int shown = 0;
@@ -77,7 +78,7 @@ namespace ZenvaLia.Tests
 				Assert.True(revealed);
 				Assert.NotNull(Gui.Message("Zero-length password is invalid"));
 				Assert.False(form.busy);
-				Assert.False(Directory.Exists(App.Output("encrypted")));
+				Assert.False(File.Exists(App.Output("encrypted/notes.txt.kpt")));
 			});
 		}
 
@@ -194,6 +195,8 @@ namespace ZenvaLia.Tests
 				form.Close();
 				Assert.NotNull(Gui.Message("Busy!: One or more files are currently being processed!"));
 				Assert.False(form.IsDisposed);
+				App.Drop(form, App.NewFile("late.txt", "late"));
+				Assert.Equal(2, Gui.Messages.Count(m => m.StartsWith("Busy!")));
 
 				Priv.Call(form, "btnCancel_Click", form, EventArgs.Empty);
 				Gui.PumpUntil(() => Gui.Message("Operation was Canceled") != null);
