@@ -1639,7 +1639,8 @@ namespace ZenvaLia
             fkb.Activate();
             fkb.Dispose();
             if (File.Exists(specFldrAppData + @"\momentaryData.txt"))
-                using (StreamReader sr = new StreamReader(specFldrAppData + @"\momentaryData.txt")) passWord = sr.ReadLine();
+                using (StreamReader sr = new StreamReader(specFldrAppData + @"\momentaryData.txt"))
+                    passWord = Encoding.UTF8.GetString(ProtectedData.Unprotect(Convert.FromBase64String(sr.ReadLine()), null, DataProtectionScope.CurrentUser));
         }
 
         public string GetShortcutTargetFile(string shortcutFilename)

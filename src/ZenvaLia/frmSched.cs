@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.IO;
+using System.Security.Cryptography;
+using System.Text;
 using System.Windows.Forms;
 using System.Runtime.Serialization.Formatters.Binary;
 
@@ -773,7 +775,8 @@ namespace ZenvaLia
                 if ( File.Exists(this.specFldrAppData + "\\momentaryData.txt") )
                 {
                     using (StreamReader infile = new StreamReader(this.specFldrAppData + "\\momentaryData.txt"))
-                        this.passwordToUse = infile.ReadLine();
+                        this.passwordToUse = Encoding.UTF8.GetString(ProtectedData.Unprotect(
+                            Convert.FromBase64String(infile.ReadLine()), null, DataProtectionScope.CurrentUser));
                 }
                 else
                 {

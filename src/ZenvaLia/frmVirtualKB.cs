@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Security.Cryptography;
+using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 
@@ -91,8 +93,10 @@ namespace ZenvaLia {
                     Thread.Sleep(10);
                 }
 
+                // The password is written encrypted for this user (DPAPI); the caller decrypts it.
                 using (StreamWriter sw = new StreamWriter(physFile)) {
-                    sw.WriteLine(txtVirtualKB.Text);
+                    sw.WriteLine(Convert.ToBase64String(ProtectedData.Protect(
+                        Encoding.UTF8.GetBytes(txtVirtualKB.Text), null, DataProtectionScope.CurrentUser)));
                 }
 
                 clsStaticMethods.showMsg(this, 
@@ -143,14 +147,19 @@ namespace ZenvaLia {
 
             character = string.Empty;
 
+            // The key places below are screen points for this form's client area centred on a
+            // 1366x768 screen (top-left at 433, 252); the click is taken there from wherever the form is.
+            System.Drawing.Point click = PointToClient(Cursor.Position);
+            click.Offset(433, 252);
+
             // check to see if maximum password length has been reached;
             // if so, only the Backspace key remains active.
             if (txtVirtualKB.Text.Length == txtVirtualKB.MaxLength) {
                 bool bMsgBoxRquired = false;
-                if (Cursor.Position.X >= 862 && Cursor.Position.X <= 919) {
+                if (click.X >= 862 && click.X <= 919) {
                     // we are there; need to check on VK so that
                     // Backspace is still active...
-                    if (Cursor.Position.Y < 270 || Cursor.Position.Y > 293) {
+                    if (click.Y < 270 || click.Y > 293) {
                         // message box is needed if Y is outside
                         // 270-293 range...
                         bMsgBoxRquired = true;
@@ -173,8 +182,8 @@ namespace ZenvaLia {
 
             // A > 502-527, 334-359
 
-            if (Cursor.Position.X >= 502 && Cursor.Position.X <= 527 &&
-                Cursor.Position.Y >= 334 && Cursor.Position.Y <= 359) {
+            if (click.X >= 502 && click.X <= 527 &&
+                click.Y >= 334 && click.Y <= 359) {
                 if (nextKeyShifted || capsLockOn) {
                     character = "A";
                 } else {
@@ -185,8 +194,8 @@ namespace ZenvaLia {
 
             // B > 650-673, 369-392
 
-            if (Cursor.Position.X >= 650 && Cursor.Position.X <= 673 &&
-                Cursor.Position.Y >= 369 && Cursor.Position.Y <= 392) {
+            if (click.X >= 650 && click.X <= 673 &&
+                click.Y >= 369 && click.Y <= 392) {
                 if (nextKeyShifted || capsLockOn) {
                     character = "B";
                 } else {
@@ -197,8 +206,8 @@ namespace ZenvaLia {
 
             // C > 585-609, 368-393
 
-            if (Cursor.Position.X >= 585 && Cursor.Position.X <= 609 &&
-                Cursor.Position.Y >= 368 && Cursor.Position.Y <= 393) {
+            if (click.X >= 585 && click.X <= 609 &&
+                click.Y >= 368 && click.Y <= 393) {
                 if (nextKeyShifted || capsLockOn) {
                     character = "C";
                 } else {
@@ -209,8 +218,8 @@ namespace ZenvaLia {
 
             // D > 568-592, 334-358
 
-            if (Cursor.Position.X >= 568 && Cursor.Position.X <= 592 &&
-                Cursor.Position.Y >= 334 && Cursor.Position.Y <= 358) {
+            if (click.X >= 568 && click.X <= 592 &&
+                click.Y >= 334 && click.Y <= 358) {
                 if (nextKeyShifted || capsLockOn) {
                     character = "D";
                 } else {
@@ -221,8 +230,8 @@ namespace ZenvaLia {
 
             // E > 552-577, 301-328
 
-            if (Cursor.Position.X >= 552 && Cursor.Position.X <= 577 &&
-                Cursor.Position.Y >= 301 && Cursor.Position.Y <= 328) {
+            if (click.X >= 552 && click.X <= 577 &&
+                click.Y >= 301 && click.Y <= 328) {
                 if (nextKeyShifted || capsLockOn) {
                     character = "E";
                 } else {
@@ -233,8 +242,8 @@ namespace ZenvaLia {
 
             // F > 601-625, 336-359
 
-            if (Cursor.Position.X >= 601 && Cursor.Position.X <= 625 &&
-                Cursor.Position.Y >= 336 && Cursor.Position.Y <= 359) {
+            if (click.X >= 601 && click.X <= 625 &&
+                click.Y >= 336 && click.Y <= 359) {
                 if (nextKeyShifted || capsLockOn) {
                     character = "F";
                 } else {
@@ -245,8 +254,8 @@ namespace ZenvaLia {
 
             // G > 634-658, 336-359
 
-            if (Cursor.Position.X >= 634 && Cursor.Position.X <= 658 &&
-                Cursor.Position.Y >= 336 && Cursor.Position.Y <= 359) {
+            if (click.X >= 634 && click.X <= 658 &&
+                click.Y >= 336 && click.Y <= 359) {
                 if (nextKeyShifted || capsLockOn) {
                     character = "G";
                 } else {
@@ -257,8 +266,8 @@ namespace ZenvaLia {
 
             // H > 667-690, 336-359
 
-            if (Cursor.Position.X >= 667 && Cursor.Position.X <= 690 &&
-                Cursor.Position.Y >= 336 && Cursor.Position.Y <= 359) {
+            if (click.X >= 667 && click.X <= 690 &&
+                click.Y >= 336 && click.Y <= 359) {
                 if (nextKeyShifted || capsLockOn) {
                     character = "H";
                 } else {
@@ -269,8 +278,8 @@ namespace ZenvaLia {
 
             // I > 714-738, 302-325
 
-            if (Cursor.Position.X >= 714 && Cursor.Position.X <= 738 &&
-                Cursor.Position.Y >= 302 && Cursor.Position.Y <= 325) {
+            if (click.X >= 714 && click.X <= 738 &&
+                click.Y >= 302 && click.Y <= 325) {
                 if (nextKeyShifted || capsLockOn) {
                     character = "I";
                 } else {
@@ -281,8 +290,8 @@ namespace ZenvaLia {
 
             // J > 699-722, 335-359
 
-            if (Cursor.Position.X >= 699 && Cursor.Position.X <= 722 &&
-                Cursor.Position.Y >= 335 && Cursor.Position.Y <= 359) {
+            if (click.X >= 699 && click.X <= 722 &&
+                click.Y >= 335 && click.Y <= 359) {
                 if (nextKeyShifted || capsLockOn) {
                     character = "J";
                 } else {
@@ -293,8 +302,8 @@ namespace ZenvaLia {
 
             // K > 732-757, 336-359
 
-            if (Cursor.Position.X >= 732 && Cursor.Position.X <= 757 &&
-                Cursor.Position.Y >= 336 && Cursor.Position.Y <= 359) {
+            if (click.X >= 732 && click.X <= 757 &&
+                click.Y >= 336 && click.Y <= 359) {
                 if (nextKeyShifted || capsLockOn) {
                     character = "K";
                 } else {
@@ -305,8 +314,8 @@ namespace ZenvaLia {
 
             // L > 764-789, 336-359
 
-            if (Cursor.Position.X >= 764 && Cursor.Position.X <= 789 &&
-                Cursor.Position.Y >= 336 && Cursor.Position.Y <= 359) {
+            if (click.X >= 764 && click.X <= 789 &&
+                click.Y >= 336 && click.Y <= 359) {
                 if (nextKeyShifted || capsLockOn) {
                     character = "L";
                 } else {
@@ -317,8 +326,8 @@ namespace ZenvaLia {
 
             // M > 715-740, 369-394
 
-            if (Cursor.Position.X >= 715 && Cursor.Position.X <= 740 &&
-                Cursor.Position.Y >= 369 && Cursor.Position.Y <= 394) {
+            if (click.X >= 715 && click.X <= 740 &&
+                click.Y >= 369 && click.Y <= 394) {
                 if (nextKeyShifted || capsLockOn) {
                     character = "M";
                 } else {
@@ -329,8 +338,8 @@ namespace ZenvaLia {
 
             // N > 682-706, 367-392
 
-            if (Cursor.Position.X >= 682 && Cursor.Position.X <= 706 &&
-                Cursor.Position.Y >= 367 && Cursor.Position.Y <= 392) {
+            if (click.X >= 682 && click.X <= 706 &&
+                click.Y >= 367 && click.Y <= 392) {
                 if (nextKeyShifted || capsLockOn) {
                     character = "N";
                 } else {
@@ -341,8 +350,8 @@ namespace ZenvaLia {
 
             // O > 747-771, 302-325
 
-            if (Cursor.Position.X >= 747 && Cursor.Position.X <= 771 &&
-                Cursor.Position.Y >= 302 && Cursor.Position.Y <= 325) {
+            if (click.X >= 747 && click.X <= 771 &&
+                click.Y >= 302 && click.Y <= 325) {
                 if (nextKeyShifted || capsLockOn) {
                     character = "O";
                 } else {
@@ -353,8 +362,8 @@ namespace ZenvaLia {
 
             // P > 780-804, 302-325
 
-            if (Cursor.Position.X >= 780 && Cursor.Position.X <= 804 &&
-                Cursor.Position.Y >= 302 && Cursor.Position.Y <= 325) {
+            if (click.X >= 780 && click.X <= 804 &&
+                click.Y >= 302 && click.Y <= 325) {
                 if (nextKeyShifted || capsLockOn) {
                     character = "P";
                 } else {
@@ -365,8 +374,8 @@ namespace ZenvaLia {
 
             // Q > 486-511, 303-326
 
-            if (Cursor.Position.X >= 486 && Cursor.Position.X <= 511 &&
-                Cursor.Position.Y >= 303 && Cursor.Position.Y <= 326) {
+            if (click.X >= 486 && click.X <= 511 &&
+                click.Y >= 303 && click.Y <= 326) {
                 if (nextKeyShifted || capsLockOn) {
                     character = "Q";
                 } else {
@@ -377,8 +386,8 @@ namespace ZenvaLia {
 
             // R > 585-608, 302-326
 
-            if (Cursor.Position.X >= 585 && Cursor.Position.X <= 608 &&
-                Cursor.Position.Y >= 302 && Cursor.Position.Y <= 326) {
+            if (click.X >= 585 && click.X <= 608 &&
+                click.Y >= 302 && click.Y <= 326) {
                 if (nextKeyShifted || capsLockOn) {
                     character = "R";
                 } else {
@@ -389,8 +398,8 @@ namespace ZenvaLia {
 
             // S > 536-560, 335-360
 
-            if (Cursor.Position.X >= 536 && Cursor.Position.X <= 560 &&
-                Cursor.Position.Y >= 335 && Cursor.Position.Y <= 360) {
+            if (click.X >= 536 && click.X <= 560 &&
+                click.Y >= 335 && click.Y <= 360) {
                 if (nextKeyShifted || capsLockOn) {
                     character = "S";
                 } else {
@@ -401,8 +410,8 @@ namespace ZenvaLia {
 
             // T > 617-641, 302-326
 
-            if (Cursor.Position.X >= 617 && Cursor.Position.X <= 641 &&
-                Cursor.Position.Y >= 302 && Cursor.Position.Y <= 326) {
+            if (click.X >= 617 && click.X <= 641 &&
+                click.Y >= 302 && click.Y <= 326) {
                 if (nextKeyShifted || capsLockOn) {
                     character = "T";
                 } else {
@@ -413,8 +422,8 @@ namespace ZenvaLia {
 
             // U > 682-706, 302-325
 
-            if (Cursor.Position.X >= 682 && Cursor.Position.X <= 706 &&
-                Cursor.Position.Y >= 302 && Cursor.Position.Y <= 325) {
+            if (click.X >= 682 && click.X <= 706 &&
+                click.Y >= 302 && click.Y <= 325) {
                 if (nextKeyShifted || capsLockOn) {
                     character = "U";
                 } else {
@@ -425,8 +434,8 @@ namespace ZenvaLia {
 
             // V > 617-641, 369-392
 
-            if (Cursor.Position.X >= 617 && Cursor.Position.X <= 641 &&
-                Cursor.Position.Y >= 369 && Cursor.Position.Y <= 392) {
+            if (click.X >= 617 && click.X <= 641 &&
+                click.Y >= 369 && click.Y <= 392) {
                 if (nextKeyShifted || capsLockOn) {
                     character = "V";
                 } else {
@@ -437,8 +446,8 @@ namespace ZenvaLia {
 
             // W > 519-543, 303-327
 
-            if (Cursor.Position.X >= 519 && Cursor.Position.X <= 543 &&
-                Cursor.Position.Y >= 303 && Cursor.Position.Y <= 327) {
+            if (click.X >= 519 && click.X <= 543 &&
+                click.Y >= 303 && click.Y <= 327) {
                 if (nextKeyShifted || capsLockOn) {
                     character = "W";
                 } else {
@@ -449,8 +458,8 @@ namespace ZenvaLia {
 
             // X > 551-576, 367-393
 
-            if (Cursor.Position.X >= 551 && Cursor.Position.X <= 576 &&
-                Cursor.Position.Y >= 367 && Cursor.Position.Y <= 393) {
+            if (click.X >= 551 && click.X <= 576 &&
+                click.Y >= 367 && click.Y <= 393) {
                 if (nextKeyShifted || capsLockOn) {
                     character = "X";
                 } else {
@@ -461,8 +470,8 @@ namespace ZenvaLia {
 
             // Y > 650-673, 302-327
 
-            if (Cursor.Position.X >= 650 && Cursor.Position.X <= 673 &&
-                Cursor.Position.Y >= 302 && Cursor.Position.Y <= 327) {
+            if (click.X >= 650 && click.X <= 673 &&
+                click.Y >= 302 && click.Y <= 327) {
                 if (nextKeyShifted || capsLockOn) {
                     character = "Y";
                 } else {
@@ -473,8 +482,8 @@ namespace ZenvaLia {
 
             // Z > 519-543, 368-393
 
-            if (Cursor.Position.X >= 519 && Cursor.Position.X <= 543 &&
-                Cursor.Position.Y >= 368 && Cursor.Position.Y <= 393) {
+            if (click.X >= 519 && click.X <= 543 &&
+                click.Y >= 368 && click.Y <= 393) {
                 if (nextKeyShifted || capsLockOn) {
                     character = "Z";
                 } else {
@@ -489,8 +498,8 @@ namespace ZenvaLia {
 
             // ` and ~ > 437-461, 268-293
 
-            if (Cursor.Position.X >= 437 && Cursor.Position.X <= 461 &&
-                Cursor.Position.Y >= 268 && Cursor.Position.Y <= 293) {
+            if (click.X >= 437 && click.X <= 461 &&
+                click.Y >= 268 && click.Y <= 293) {
                 if (nextKeyShifted || capsLockOn) {
                     character = "~";
                 } else {
@@ -501,8 +510,8 @@ namespace ZenvaLia {
 
             // 1 and ! > 469-494, 268-294
 
-            if (Cursor.Position.X >= 469 && Cursor.Position.X <= 494 &&
-                Cursor.Position.Y >= 268 && Cursor.Position.Y <= 294) {
+            if (click.X >= 469 && click.X <= 494 &&
+                click.Y >= 268 && click.Y <= 294) {
                 if (nextKeyShifted || capsLockOn) {
                     character = "!";
                 } else {
@@ -513,8 +522,8 @@ namespace ZenvaLia {
 
             // 2 and @ > 502-526, 268-292
 
-            if (Cursor.Position.X >= 502 && Cursor.Position.X <= 526 &&
-                Cursor.Position.Y >= 268 && Cursor.Position.Y <= 292) {
+            if (click.X >= 502 && click.X <= 526 &&
+                click.Y >= 268 && click.Y <= 292) {
                 if (nextKeyShifted || capsLockOn) {
                     character = "@";
                 } else {
@@ -525,8 +534,8 @@ namespace ZenvaLia {
 
             // 3 and # > 535-560, 270-294
 
-            if (Cursor.Position.X >= 535 && Cursor.Position.X <= 560 &&
-                Cursor.Position.Y >= 270 && Cursor.Position.Y <= 294) {
+            if (click.X >= 535 && click.X <= 560 &&
+                click.Y >= 270 && click.Y <= 294) {
                 if (nextKeyShifted || capsLockOn) {
                     character = "#";
                 } else {
@@ -537,8 +546,8 @@ namespace ZenvaLia {
 
             // 4 and $ > 567-592, 268-294
 
-            if (Cursor.Position.X >= 567 && Cursor.Position.X <= 592 &&
-                Cursor.Position.Y >= 268 && Cursor.Position.Y <= 294) {
+            if (click.X >= 567 && click.X <= 592 &&
+                click.Y >= 268 && click.Y <= 294) {
                 if (nextKeyShifted || capsLockOn) {
                     character = "$";
                 } else {
@@ -549,8 +558,8 @@ namespace ZenvaLia {
 
             // 5 and % > 600-625, 268-293
 
-            if (Cursor.Position.X >= 600 && Cursor.Position.X <= 625 &&
-                Cursor.Position.Y >= 268 && Cursor.Position.Y <= 293) {
+            if (click.X >= 600 && click.X <= 625 &&
+                click.Y >= 268 && click.Y <= 293) {
                 if (nextKeyShifted || capsLockOn) {
                     character = "%";
                 } else {
@@ -561,8 +570,8 @@ namespace ZenvaLia {
 
             // 6 and ^ > 633-657, 268-293
 
-            if (Cursor.Position.X >= 633 && Cursor.Position.X <= 657 &&
-                Cursor.Position.Y >= 268 && Cursor.Position.Y <= 293) {
+            if (click.X >= 633 && click.X <= 657 &&
+                click.Y >= 268 && click.Y <= 293) {
                 if (nextKeyShifted || capsLockOn) {
                     character = "^";
                 } else {
@@ -573,8 +582,8 @@ namespace ZenvaLia {
 
             // 7 and & > 665-690, 269-293
 
-            if (Cursor.Position.X >= 665 && Cursor.Position.X <= 690 &&
-                Cursor.Position.Y >= 269 && Cursor.Position.Y <= 293) {
+            if (click.X >= 665 && click.X <= 690 &&
+                click.Y >= 269 && click.Y <= 293) {
                 if (nextKeyShifted || capsLockOn) {
                     character = "&";
                 } else {
@@ -585,8 +594,8 @@ namespace ZenvaLia {
 
             // 8 and * > 698-723, 268-293
 
-            if (Cursor.Position.X >= 698 && Cursor.Position.X <= 723 &&
-                Cursor.Position.Y >= 268 && Cursor.Position.Y <= 293) {
+            if (click.X >= 698 && click.X <= 723 &&
+                click.Y >= 268 && click.Y <= 293) {
                 if (nextKeyShifted || capsLockOn) {
                     character = "*";
                 } else {
@@ -597,8 +606,8 @@ namespace ZenvaLia {
 
             // 9 and ( > 731-755, 268-292
 
-            if (Cursor.Position.X >= 731 && Cursor.Position.X <= 755 &&
-                Cursor.Position.Y >= 268 && Cursor.Position.Y <= 292) {
+            if (click.X >= 731 && click.X <= 755 &&
+                click.Y >= 268 && click.Y <= 292) {
                 if (nextKeyShifted || capsLockOn) {
                     character = "(";
                 } else {
@@ -609,8 +618,8 @@ namespace ZenvaLia {
 
             // 0 and ) > 764-787, 268-291
 
-            if (Cursor.Position.X >= 764 && Cursor.Position.X <= 787 &&
-                Cursor.Position.Y >= 268 && Cursor.Position.Y <= 291) {
+            if (click.X >= 764 && click.X <= 787 &&
+                click.Y >= 268 && click.Y <= 291) {
                 if (nextKeyShifted || capsLockOn) {
                     character = ")";
                 } else {
@@ -621,8 +630,8 @@ namespace ZenvaLia {
 
             // - and _ > 796-822, 270-293
 
-            if (Cursor.Position.X >= 796 && Cursor.Position.X <= 822 &&
-                Cursor.Position.Y >= 270 && Cursor.Position.Y <= 293) {
+            if (click.X >= 796 && click.X <= 822 &&
+                click.Y >= 270 && click.Y <= 293) {
                 if (nextKeyShifted || capsLockOn) {
                     character = "_";
                 } else {
@@ -633,8 +642,8 @@ namespace ZenvaLia {
 
             // = and + > 829-853, 269-292
 
-            if (Cursor.Position.X >= 829 && Cursor.Position.X <= 853 &&
-                Cursor.Position.Y >= 269 && Cursor.Position.Y <= 292) {
+            if (click.X >= 829 && click.X <= 853 &&
+                click.Y >= 269 && click.Y <= 292) {
                 if (nextKeyShifted || capsLockOn) {
                     character = "+";
                 } else {
@@ -645,8 +654,8 @@ namespace ZenvaLia {
 
             // [ and { > 813-838, 302-326
 
-            if (Cursor.Position.X >= 813 && Cursor.Position.X <= 838 &&
-                Cursor.Position.Y >= 302 && Cursor.Position.Y <= 326) {
+            if (click.X >= 813 && click.X <= 838 &&
+                click.Y >= 302 && click.Y <= 326) {
                 if (nextKeyShifted || capsLockOn) {
                     character = "{";
                 } else {
@@ -657,8 +666,8 @@ namespace ZenvaLia {
 
             // ] and } > 846-872, 302-326
 
-            if (Cursor.Position.X >= 846 && Cursor.Position.X <= 872 &&
-                Cursor.Position.Y >= 302 && Cursor.Position.Y <= 326) {
+            if (click.X >= 846 && click.X <= 872 &&
+                click.Y >= 302 && click.Y <= 326) {
                 if (nextKeyShifted || capsLockOn) {
                     character = "}";
                 } else {
@@ -669,8 +678,8 @@ namespace ZenvaLia {
 
             // \ and | > 878-921, 302-325
 
-            if (Cursor.Position.X >= 878 && Cursor.Position.X <= 921 &&
-                Cursor.Position.Y >= 302 && Cursor.Position.Y <= 325) {
+            if (click.X >= 878 && click.X <= 921 &&
+                click.Y >= 302 && click.Y <= 325) {
                 if (nextKeyShifted || capsLockOn) {
                     character = "|";
                 } else {
@@ -681,8 +690,8 @@ namespace ZenvaLia {
 
             // ; and : > 798-823, 336-360
 
-            if (Cursor.Position.X >= 798 && Cursor.Position.X <= 823 &&
-                Cursor.Position.Y >= 336 && Cursor.Position.Y <= 360) {
+            if (click.X >= 798 && click.X <= 823 &&
+                click.Y >= 336 && click.Y <= 360) {
                 if (nextKeyShifted || capsLockOn) {
                     character = ":";
                 } else {
@@ -693,8 +702,8 @@ namespace ZenvaLia {
 
             // ' and " > 831-854, 335-359
 
-            if (Cursor.Position.X >= 831 && Cursor.Position.X <= 854 &&
-                Cursor.Position.Y >= 335 && Cursor.Position.Y <= 359) {
+            if (click.X >= 831 && click.X <= 854 &&
+                click.Y >= 335 && click.Y <= 359) {
                 if (nextKeyShifted || capsLockOn) {
                     character = "\"";
                 } else {
@@ -705,8 +714,8 @@ namespace ZenvaLia {
 
             // , and < > 749-773, 367-392
 
-            if (Cursor.Position.X >= 749 && Cursor.Position.X <= 773 &&
-                Cursor.Position.Y >= 367 && Cursor.Position.Y <= 392) {
+            if (click.X >= 749 && click.X <= 773 &&
+                click.Y >= 367 && click.Y <= 392) {
                 if (nextKeyShifted || capsLockOn) {
                     character = "<";
                 } else {
@@ -717,8 +726,8 @@ namespace ZenvaLia {
 
             // . and > > 781-806, 369-392
 
-            if (Cursor.Position.X >= 781 && Cursor.Position.X <= 806 &&
-                Cursor.Position.Y >= 369 && Cursor.Position.Y <= 392) {
+            if (click.X >= 781 && click.X <= 806 &&
+                click.Y >= 369 && click.Y <= 392) {
                 if (nextKeyShifted || capsLockOn) {
                     character = ">";
                 } else {
@@ -729,8 +738,8 @@ namespace ZenvaLia {
 
             // / and ? > 814-839, 368-393
 
-            if (Cursor.Position.X >= 814 && Cursor.Position.X <= 839 &&
-                Cursor.Position.Y >= 368 && Cursor.Position.Y <= 393) {
+            if (click.X >= 814 && click.X <= 839 &&
+                click.Y >= 368 && click.Y <= 393) {
                 if (nextKeyShifted || capsLockOn) {
                     character = "?";
                 } else {
@@ -745,30 +754,30 @@ namespace ZenvaLia {
 
             // ENTER > 862-921, 334-360
 
-            if (Cursor.Position.X >= 862 && Cursor.Position.X <= 921 &&
-                Cursor.Position.Y >= 334 && Cursor.Position.Y <= 360) {
+            if (click.X >= 862 && click.X <= 921 &&
+                click.Y >= 334 && click.Y <= 360) {
                 lblStatus.Text = "ENTER key not implemented... ";
             }
 
             // SPACE > 568-790, 402-428
 
-            if (Cursor.Position.X >= 568 && Cursor.Position.X <= 790 &&
-                Cursor.Position.Y >= 402 && Cursor.Position.Y <= 428) {
+            if (click.X >= 568 && click.X <= 790 &&
+                click.Y >= 402 && click.Y <= 428) {
                 character = " ";
                 prepareForNextClick();
             }
 
             // Tab > 438-480, 302-327
 
-            if (Cursor.Position.X >= 438 && Cursor.Position.X <= 480 &&
-                Cursor.Position.Y >= 302 && Cursor.Position.Y <= 327) {
+            if (click.X >= 438 && click.X <= 480 &&
+                click.Y >= 302 && click.Y <= 327) {
                 lblStatus.Text = "Tab key not implemented... ";
             }
 
             // left Shift > 437-510, 369-394
 
-            if (Cursor.Position.X >= 437 && Cursor.Position.X <= 510 &&
-                Cursor.Position.Y >= 369 && Cursor.Position.Y <= 394) {
+            if (click.X >= 437 && click.X <= 510 &&
+                click.Y >= 369 && click.Y <= 394) {
                 if (!nextKeyShifted) {
                     nextKeyShifted = true;
                 }
@@ -780,8 +789,8 @@ namespace ZenvaLia {
 
             // right Shift > 846-919, 368-391
 
-            if (Cursor.Position.X >= 846 && Cursor.Position.X <= 919 &&
-                Cursor.Position.Y >= 368 && Cursor.Position.Y <= 391) {
+            if (click.X >= 846 && click.X <= 919 &&
+                click.Y >= 368 && click.Y <= 391) {
                 if (!nextKeyShifted) {
                     nextKeyShifted = true;
                 }
@@ -793,8 +802,8 @@ namespace ZenvaLia {
 
             // Caps Lock > 437-498, 334-362
 
-            if (Cursor.Position.X >= 437 && Cursor.Position.X <= 498 &&
-                Cursor.Position.Y >= 334 && Cursor.Position.Y <= 362) {
+            if (click.X >= 437 && click.X <= 498 &&
+                click.Y >= 334 && click.Y <= 362) {
                 if (capsLockOn) {
                     capsLockOn = false;
                     lblStatus.Text = 
@@ -808,8 +817,8 @@ namespace ZenvaLia {
 
             // Backspace > 862-919, 270-293
 
-            if (Cursor.Position.X >= 862 && Cursor.Position.X <= 919 &&
-                Cursor.Position.Y >= 270 && Cursor.Position.Y <= 293) {
+            if (click.X >= 862 && click.X <= 919 &&
+                click.Y >= 270 && click.Y <= 293) {
                 lblStatus.Text = clickMsg("Backspace");
                 if (txtVirtualKB.Text.Length > 0) {
                     txtVirtualKB.Text = txtVirtualKB.Text.

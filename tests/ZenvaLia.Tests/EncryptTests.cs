@@ -215,8 +215,8 @@ namespace ZenvaLia.Tests
 				Form1 form = App.Start();
 				string file = App.NewFile("notes.txt", "secret text");
 				Priv.Click(form, "useVirtualKeyboardToAvoidKeyloggerRiskWhenEnteringPassword");
-				// Screen places of the keys (1366x768 screen, window centred): Shift, A, b, c.
-				Point[] keys = { new Point(470, 380), new Point(514, 346), new Point(661, 380), new Point(597, 380) };
+				// Places of the keys in the keyboard's client area: Shift, A, b, c.
+				Point[] keys = { new Point(37, 128), new Point(81, 94), new Point(228, 128), new Point(164, 128) };
 				Form keyboard = null;
 				Gui.Handle(Gui.ChooseFiles(file), f =>
 				{
@@ -224,9 +224,12 @@ namespace ZenvaLia.Tests
 					keyboard = f;
 					f.BeginInvoke((Action)(() =>
 					{
+						// Elsewhere than where the keys' places were measured (client area centred on the screen).
+						f.Location = new Point(100, 100);
+						Gui.Pump(300);
 						foreach (Point key in keys)
 						{
-							Cursor.Position = key;
+							Cursor.Position = f.PointToScreen(key);
 							Priv.Call(f, "frmVirtualKB_Click", f, EventArgs.Empty);
 						}
 						Gui.Click(f, "Save");

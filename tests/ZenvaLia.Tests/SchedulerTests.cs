@@ -76,6 +76,7 @@ namespace ZenvaLia.Tests
 					Assert.True(Priv.Get<PictureBox>(sched, "picKB").Visible);
 					Press(sched, "btnAddFile_Click");
 					Press(sched, "picKB_Click");
+					Assert.NotEqual("a", File.ReadAllLines(Path.Combine(Gui.AppData, "momentaryData.txt"))[0]);
 					SetJobTime(sched, DateTime.Now.AddMinutes(10));
 					Press(sched, "btnSave_Click");
 				}), Gui.ChooseFiles(a), f =>
@@ -84,7 +85,9 @@ namespace ZenvaLia.Tests
 					keyboard = f;
 					f.BeginInvoke((Action)(() =>
 					{
-						Cursor.Position = new System.Drawing.Point(514, 346);
+						f.Location = new System.Drawing.Point(100, 100);
+						Gui.Pump(300);
+						Cursor.Position = f.PointToScreen(new System.Drawing.Point(81, 94));
 						Priv.Call(f, "frmVirtualKB_Click", f, EventArgs.Empty);
 						Gui.Click(f, "Save");
 					}));
