@@ -25,7 +25,7 @@ namespace ZenvaLia
         private DateTime setDT;
         public string filter;
 
-        Queue<int> queToBeRemoved = new Queue<int>();
+        Queue<object> queToBeRemoved = new Queue<object>();
 
         public frmSched()
         {
@@ -61,7 +61,8 @@ namespace ZenvaLia
                 {
                     // Convert the value after '=' into an integer
                     string[] val = tmp.Split('=');
-                    retInt = Convert.ToInt32(val[1]);
+                    if ( tmp.Contains("Default mins before") )
+                        retInt = Convert.ToInt32(val[1]);
                 }
                 catch  { }
             }
@@ -87,7 +88,8 @@ namespace ZenvaLia
                 {
                     // Convert the string, e.g. "Default idle minutes required before job = 23", into an integer
                     string[] val = tmp.Split('=');
-                    retInt = Convert.ToInt32(val[1]);
+                    if ( tmp.Contains("Default idle minutes") )
+                        retInt = Convert.ToInt32(val[1]);
                 }
                 catch  { }
             }
@@ -539,6 +541,7 @@ namespace ZenvaLia
                 {
                     elapsed = DateTime.Now.Subtract(start);
                     schedBusy = false;
+                    this.buildingList = false;
                     tmrLstItmRemover.Enabled = true;
                     this.Text = savTxt;
                     this.Cursor = Cursors.Default;
@@ -569,7 +572,7 @@ namespace ZenvaLia
             if ( !this.buildingList )
             {
                 if ( e.NewValue.ToString().ToLower() == "unchecked" )
-                    queToBeRemoved.Enqueue(e.Index);
+                    queToBeRemoved.Enqueue(chkLstFiles.Items[e.Index]);
             }
 
             tmrLstItmRemover.Enabled = true;
@@ -579,10 +582,8 @@ namespace ZenvaLia
         {
             if ( queToBeRemoved.Count > 0 )
             {
-                int idx;
-
-                idx = queToBeRemoved.Dequeue();
-                chkLstFiles.Items.RemoveAt(idx); 
+                // The item itself is queued: an index would shift as earlier items go.
+                chkLstFiles.Items.Remove(queToBeRemoved.Dequeue());
                 updateLabelFileTotal();
                 enableOrDisableRemoveAllFilesButton();
             }
@@ -867,7 +868,7 @@ namespace ZenvaLia
                         {
                             string ts;
 
-                            ts = (dtRequired.Subtract(difference)).TotalMinutes.ToString("N0") + " minute(s) ";
+                            ts = Math.Floor((dtRequired.Subtract(difference)).TotalMinutes).ToString("N0") + " minute(s) ";
                             ts += TimeSpan.FromMinutes(dtRequired.Subtract(difference).TotalMinutes).Seconds.ToString();
                             ts += " second(s) ";
                             msg2 += "However, there's only " + ts;
@@ -903,7 +904,9 @@ namespace ZenvaLia
             }
             catch (Exception ex)
             { 
+                // The job was not saved: keep its files and the form for another try.
                 clsStaticMethods.showMsg(this, ex.Message, "Error in btnSave_Click() of frmSched.cs instance 'sched'"); 
+                return;
             } 
 
             this.chkLstFiles.Items.Clear();
@@ -947,7 +950,7 @@ namespace ZenvaLia
                 bin.Serialize(ofStream, ji);
             }
             catch (Exception ex)
-            { MessageBox.Show(ex.Message, "Exception in serializeJobInfoToDisk()"); }
+            { MessageBox.Show(ex.Message, "Exception in serializeJobInfoToDisk()"); throw; }
             finally
             {
                 if ( ofStream != null )

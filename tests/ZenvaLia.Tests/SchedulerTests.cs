@@ -49,6 +49,12 @@ namespace ZenvaLia.Tests
 					Press(sched, "btnAddFile_Click");
 					Priv.Get<TextBox>(sched, "txtJobPassword").Text = "jobpw";
 					SetJobTime(sched, when);
+					// A job file that can't be written is reported, and the job stays on the form.
+					Directory.CreateDirectory(Pending("job1.dat"));
+					Press(sched, "btnSave_Click");
+					Assert.StartsWith("Error in btnSave_Click()", Gui.Messages.Last());
+					Assert.Equal(2, Priv.Get<CheckedListBox>(sched, "chkLstFiles").Items.Count);
+					Directory.Delete(Pending("job1.dat"));
 					Press(sched, "btnSave_Click");
 				}), Gui.ChooseFiles(a, b));
 				Priv.Click(form, "scheduleJob");
@@ -256,8 +262,14 @@ namespace ZenvaLia.Tests
 				Assert.EndsWith("b.doc", (string)list.Items.Cast<string>().Single());
 
 				Press(sched, "btnAddDirFiles_Click");
+				// A folder that can't be read is reported; files unchecked after it, two at once, both go.
+				Gui.Handle(Gui.ChooseFolder(Path.Combine(Gui.Work, "gone")));
+				Press(sched, "btnAddDirFiles_Click");
+				Assert.StartsWith("An Exception Occurred: ", Gui.Messages.Last());
 				list.SetItemChecked(0, false);
-				Gui.PumpUntil(() => list.Items.Count == 2);
+				list.SetItemChecked(2, false);
+				Gui.PumpUntil(() => list.Items.Count == 1);
+				Assert.EndsWith("a.txt", (string)list.Items[0]);
 				Press(sched, "btnRemoveAll_Click");
 				Assert.Empty(list.Items);
 				Assert.False(Priv.Get<Button>(sched, "btnSave").Enabled);
