@@ -2496,6 +2496,9 @@ namespace ZenvaLia
 
                 tmpInfo = jobInstanceDeserialized(jobFile.FullName);
 
+                // A job file that can't be read (its error was shown) is left out of the cache.
+                if (tmpInfo == null) continue;
+
                 // If it's after the current time...
                 if (tmpInfo.DT_Job > DateTime.Now)
                 {

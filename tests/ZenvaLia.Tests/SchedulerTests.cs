@@ -141,7 +141,9 @@ namespace ZenvaLia.Tests
 				string a = App.NewFile("a.txt", "aaaa");
 				App.SaveJob(1, DateTime.Now.AddMinutes(30), "pw", a);
 				App.SaveJob(2, DateTime.Now.AddHours(-2), "pw", a);
+				File.WriteAllText(Pending("job5.dat"), "not a job");
 				Form1 form = App.Start();
+				Assert.NotNull(Gui.Message("Error in jobInstanceDeserialized()"));
 				Assert.Equal(App.JobTime(1).AddMinutes(1), App.JobTime(2));
 
 				App.SaveJob(3, DateTime.Now.AddMinutes(10), "pw", a);
