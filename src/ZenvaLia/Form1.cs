@@ -619,7 +619,8 @@ namespace ZenvaLia
                         line = sr.ReadLine();
                         if (line == @"start program when Windows starts") this.startProgramWhenWindowsLaunchesToolStripMenuItem1.Checked = true;
                         else this.startProgramWhenWindowsLaunchesToolStripMenuItem1.Checked = false;
-                        if (this.startProgramWhenWindowsLaunchesToolStripMenuItem1.Checked) Registry.CurrentUser.OpenSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Run", true).SetValue(@"ZenvaLia", Application.ExecutablePath.ToString());
+                        if (this.startProgramWhenWindowsLaunchesToolStripMenuItem1.Checked)
+                            using (RegistryKey run = Registry.CurrentUser.OpenSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Run", true)) run.SetValue(@"ZenvaLia", Application.ExecutablePath.ToString());
                     }
 
                     // Whether to start the program minimized to the taskbar tray: line 11.
@@ -2322,6 +2323,7 @@ namespace ZenvaLia
             startProgramWhenWindowsLaunchesToolStripMenuItem1.Checked           = false;
             RegistryKey RegKeyApp       = Registry.CurrentUser.OpenSubKey(subDirStartup, true);
             RegKeyApp.DeleteValue(@"ZenvaLia", false);
+            RegKeyApp.Close();
             this.programShouldStartMinimizedToSystemTrayToolStripMenuItem.Checked   = false;
             this.idleMinutes        = 1;
             this.minsBeforeJob      = 30;
