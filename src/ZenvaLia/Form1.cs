@@ -325,9 +325,9 @@ namespace ZenvaLia
                 try
                 {
                     // Result is returned as a single string, both the numFilesProcessed|bytesProcessed.
-                    string[] resultAsSingleString = e.Result.ToString().Split('|');
-                    Int32 filesProcessed = Convert.ToInt32(resultAsSingleString[0]);
-                    double bytesProcessed = Convert.ToInt64(resultAsSingleString[1]);
+                    string[] resultParts = e.Result.ToString().Split('|');
+                    Int32 filesProcessed = Convert.ToInt32(resultParts[0]);
+                    double bytesProcessed = Convert.ToInt64(resultParts[1]);
 
                     // Calculate elapsed time, speed, etc.
                     double msRequired = total.TotalMilliseconds;
@@ -336,7 +336,7 @@ namespace ZenvaLia
                     opcompleted = @"Files processed: " + filesProcessed.ToString() + @", totaling ";
                     opcompleted += clsGetFilesizeDescription.getFilesizeDesc(bytesProcessed);
                     opcompleted += Environment.NewLine + Environment.NewLine;
-                    opcompleted += @"Processing time for " + resultAsSingleString[0] + @" file(s): ";
+                    opcompleted += @"Processing time for " + resultParts[0] + @" file(s): ";
                     opcompleted += clsGetDurationDesc.getDurationDesc(msRequired);
 
                     opcompleted += Environment.NewLine + Environment.NewLine;
@@ -661,16 +661,16 @@ namespace ZenvaLia
                     if (!sr.EndOfStream)
                     {
                         line = sr.ReadLine();
-                        string[] splotch = line.Split('=');
-                        this.idleMinutes = Convert.ToInt16(splotch[1]);
+                        string[] keyAndValue = line.Split('=');
+                        this.idleMinutes = Convert.ToInt16(keyAndValue[1]);
                     }
 
                     // Minutes before job: line 14.
                     if (!sr.EndOfStream)
                     {
                         line = sr.ReadLine();
-                        string[] glotch = line.Split('=');
-                        this.minsBeforeJob = Convert.ToInt32(glotch[1]);
+                        string[] keyAndValue = line.Split('=');
+                        this.minsBeforeJob = Convert.ToInt32(keyAndValue[1]);
                     }
 
                     // Whether to auto-reschedule saved jobs that missed their relaunch window: line 15.
@@ -897,16 +897,16 @@ namespace ZenvaLia
                 // Now decrypt the source file and write the output being written to the destination file.
                 int bufferSize = 4096;
                 byte[] inBuffer = new byte[bufferSize];
-                int BytesRead;
+                int bytesInBuffer;
                 int bytesRead = 0;
                 int lastPercentDone = -1;
                 do
                 {
                     if (userCanceled) { fsOut.Close(); File.Delete(fileOut); return; }
 
-                    BytesRead = fsIn.Read(inBuffer, 0, bufferSize);
-                    bytesRead += BytesRead;
-                    cs.Write(inBuffer, 0, BytesRead);
+                    bytesInBuffer = fsIn.Read(inBuffer, 0, bufferSize);
+                    bytesRead += bytesInBuffer;
+                    cs.Write(inBuffer, 0, bytesInBuffer);
                     try
                     {
                         // Just in case somehow we went beyond 100 when counting bytes for progbar.
@@ -924,7 +924,7 @@ namespace ZenvaLia
                     {
                         // Not gonna sweat this.
                     }
-                } while (BytesRead != 0);
+                } while (bytesInBuffer != 0);
 
                 // Close up
                 cs.Close();
@@ -1155,16 +1155,16 @@ namespace ZenvaLia
                 // Read the source file and write it through the crypto stream, reporting progress.
                 int bufferSize = 4096;
                 byte[] inBuffer = new byte[bufferSize];
-                int BytesRead;
+                int bytesInBuffer;
                 int bytesRead = 0;
                 int lastPercentDone = -1;
                 do
                 {
                     if (userCanceled) { fsOut.Close(); File.Delete(fileOut); return; }
 
-                    BytesRead = fsIn.Read(inBuffer, 0, bufferSize);
-                    bytesRead += BytesRead;
-                    cs.Write(inBuffer, 0, BytesRead);
+                    bytesInBuffer = fsIn.Read(inBuffer, 0, bufferSize);
+                    bytesRead += bytesInBuffer;
+                    cs.Write(inBuffer, 0, bytesInBuffer);
                     try
                     {
                         // Just in case somehow we went beyond 100 when counting bytes for progbar.
@@ -1182,7 +1182,7 @@ namespace ZenvaLia
                     {
                         // Not gonna sweat this.
                     }
-                } while (BytesRead != 0);
+                } while (bytesInBuffer != 0);
 
                 // Close up
                 cs.Close();
@@ -1321,30 +1321,30 @@ namespace ZenvaLia
                 else
                 {
                     // Lists for the dropped files and for the files found in dropped directories.
-                    List<string> directoryModifing    = new List<string>();
-                    List<string> directoryNotModifing = new List<string>();
+                    List<string> droppedFiles              = new List<string>();
+                    List<string> filesInDroppedDirectories = new List<string>();
 
                     // For each file and each directory, add its path to the pertinent list.
                     foreach (string path in a)
                     {
-                        if (File.Exists(path))  directoryModifing.Add(path);
+                        if (File.Exists(path))  droppedFiles.Add(path);
                         else
                         {
                             List<string> filesInSubDirectory;
                             filesInSubDirectory = clsGetFilesRecursively.GetFilesRecursively(path);
-                            foreach (string subpath in filesInSubDirectory) directoryNotModifing.Add(subpath);
+                            foreach (string subpath in filesInSubDirectory) filesInDroppedDirectories.Add(subpath);
                         }
                     }
 
                     // Count the collective # of files.
-                    filesDropped = directoryModifing.Count + directoryNotModifing.Count;
+                    filesDropped = droppedFiles.Count + filesInDroppedDirectories.Count;
 
                     // Write the list of files to process, resolving any shortcut files to their targets.
                     if (!Directory.Exists(specFldrAppData)) Directory.CreateDirectory(specFldrAppData);
                     using (StreamWriter sw = new StreamWriter(specFldrAppData + @"\toProcess.txt"))
                     {
                         // Add every dropped file.
-                        foreach (string file in directoryModifing)
+                        foreach (string file in droppedFiles)
                         {
                             if (System.IO.File.Exists(file))
                             {
@@ -1362,7 +1362,7 @@ namespace ZenvaLia
                         }
 
                         // Add every file found in the dropped directories.
-                        foreach (string file in directoryNotModifing)
+                        foreach (string file in filesInDroppedDirectories)
                         {
                             if (System.IO.File.Exists(file))
                             {
@@ -2348,23 +2348,23 @@ namespace ZenvaLia
                 int disallowedCount = 0;
 
                 string[] splits = disallowed.Split(';');
-                string complex = @"The following were disallowed, due to involving 'reading from' or ";
-                complex += @"'writing to' a 'Program Files' directory or subdirectory.  ""ZenvaLia"" ";
-                complex += @"disallows such file operations in order to protect the integrity of your ";
-                complex += @"installed program files. (Note: you may opt to copy or move a 'Program Files' ";
-                complex += @"file to some other directory and then open it in ""ZenvaLia"" either using ";
-                complex += @"the menu or by dropping it on the form):";
-                complex += Environment.NewLine + Environment.NewLine;
+                string msg = @"The following were disallowed, due to involving 'reading from' or ";
+                msg += @"'writing to' a 'Program Files' directory or subdirectory.  ""ZenvaLia"" ";
+                msg += @"disallows such file operations in order to protect the integrity of your ";
+                msg += @"installed program files. (Note: you may opt to copy or move a 'Program Files' ";
+                msg += @"file to some other directory and then open it in ""ZenvaLia"" either using ";
+                msg += @"the menu or by dropping it on the form):";
+                msg += Environment.NewLine + Environment.NewLine;
                 for (int i = 0; i < splits.GetUpperBound(0) + 1; i++)
                 {
                     if(splits[i].Length > 0)
                     {
                         disallowedCount++;
-                        complex += @"""" + splits[i] + @"""" + Environment.NewLine;
+                        msg += @"""" + splits[i] + @"""" + Environment.NewLine;
                     }
                 }
 
-                clsStaticMethods.showMsg(this, complex, disallowedCount.ToString() + @" of " + (nonDisallowedCnt + disallowedCount).ToString() + @" files disallowed");
+                clsStaticMethods.showMsg(this, msg, disallowedCount.ToString() + @" of " + (nonDisallowedCnt + disallowedCount).ToString() + @" files disallowed");
                 }
         }
 
@@ -2569,11 +2569,11 @@ namespace ZenvaLia
                         DateTime tmpDt = getLatestDTjobInJobsCache().AddMinutes(i + 1);
 
                         // Load the missed job from disk.
-                        clsJobInfo wayBack = jobInstanceDeserialized(missedJobFiles[i]);
+                        clsJobInfo missedJob = jobInstanceDeserialized(missedJobFiles[i]);
 
                         // Set a new date-time for this missed job and save it back to the .../pending folder.
-                        wayBack.DT_Job = tmpDt;
-                        serializeJobInfoToDisk(wayBack);
+                        missedJob.DT_Job = tmpDt;
+                        serializeJobInfoToDisk(missedJob);
                     }
                 }
                 if (howMany > 0)

@@ -795,7 +795,7 @@ namespace ZenvaLia
             }
             
             DateTime dtRequired;
-            DateTime difference;
+            DateTime now;
             string ddmmyy, time, dtRqStr; 
             int idleMinPrior = 0;
             
@@ -804,31 +804,31 @@ namespace ZenvaLia
 
             dtRqStr = ddmmyy + " " + time;
             dtRequired = Convert.ToDateTime(dtRqStr);
-            difference = DateTime.Now;
-            if ( difference > dtRequired )
+            now = DateTime.Now;
+            if ( now > dtRequired )
             {
                 // Seconds are used when there are no minutes left between
                 // (1)the time the 'save' button was clicked and (2)the time the job is required to start.
                 msg = "The date and time you selected is in the past by ";
 
-                if ( (difference.Subtract(dtRequired).Days) >= 365 )
-                    msg +=  "this many years: " + (difference.Subtract(dtRequired).Days/365).ToString();
+                if ( (now.Subtract(dtRequired).Days) >= 365 )
+                    msg +=  "this many years: " + (now.Subtract(dtRequired).Days/365).ToString();
                 else
                 {
-                    if ( difference.Subtract(dtRequired).Days >= 1 )
-                        msg += "this many days: " + difference.Subtract(dtRequired).Days.ToString();
+                    if ( now.Subtract(dtRequired).Days >= 1 )
+                        msg += "this many days: " + now.Subtract(dtRequired).Days.ToString();
                     else
                     {
-                        if ( difference.Subtract(dtRequired).Hours >= 1 )
-                            msg += "this many hours: " + difference.Subtract(dtRequired).Hours.ToString();
+                        if ( now.Subtract(dtRequired).Hours >= 1 )
+                            msg += "this many hours: " + now.Subtract(dtRequired).Hours.ToString();
                         else
                         {
-                            if ( difference.Subtract(dtRequired).Minutes >= 1 )
-                                msg += "this many minutes: " + difference.Subtract(dtRequired).Minutes.ToString();
+                            if ( now.Subtract(dtRequired).Minutes >= 1 )
+                                msg += "this many minutes: " + now.Subtract(dtRequired).Minutes.ToString();
                             else
                             {
-                                if ( difference.Subtract(dtRequired).Seconds >= 0 )
-                                    msg += "this many seconds: " + difference.Subtract(dtRequired).Seconds.ToString();
+                                if ( now.Subtract(dtRequired).Seconds >= 0 )
+                                    msg += "this many seconds: " + now.Subtract(dtRequired).Seconds.ToString();
                             }
                         }
                     }
@@ -843,7 +843,7 @@ namespace ZenvaLia
                 string msg2;
 
                 idleMinPrior = (int) numUpDnMinutes.Value;
-                if ( (dtRequired.Subtract(difference)).TotalMinutes < idleMinPrior )
+                if ( (dtRequired.Subtract(now)).TotalMinutes < idleMinPrior )
                 {
                     msg2 = "You've indicated that the system must be idle for at least ";
 
@@ -852,24 +852,24 @@ namespace ZenvaLia
                     else
                         msg2 += " one minute before this job is initiated. ";
 
-                    if ( dtRequired.Subtract(difference).Minutes < 1 )
+                    if ( dtRequired.Subtract(now).Minutes < 1 )
                     {
                         msg2 += "However, there's only ";
-                        msg2 += dtRequired.Subtract(difference).TotalSeconds.ToString("N0") + " second(s) ";
+                        msg2 += dtRequired.Subtract(now).TotalSeconds.ToString("N0") + " second(s) ";
                     }
                     else
                     {
-                        if ( dtRequired.Subtract(difference).Minutes == 1 )
+                        if ( dtRequired.Subtract(now).Minutes == 1 )
                         {
                             msg2 += "However, there's only ";
-                            msg2 += dtRequired.Subtract(difference).TotalSeconds.ToString("N0") + " second(s) ";
+                            msg2 += dtRequired.Subtract(now).TotalSeconds.ToString("N0") + " second(s) ";
                         }
                         else
                         {
                             string ts;
 
-                            ts = Math.Floor((dtRequired.Subtract(difference)).TotalMinutes).ToString("N0") + " minute(s) ";
-                            ts += TimeSpan.FromMinutes(dtRequired.Subtract(difference).TotalMinutes).Seconds.ToString();
+                            ts = Math.Floor((dtRequired.Subtract(now)).TotalMinutes).ToString("N0") + " minute(s) ";
+                            ts += TimeSpan.FromMinutes(dtRequired.Subtract(now).TotalMinutes).Seconds.ToString();
                             ts += " second(s) ";
                             msg2 += "However, there's only " + ts;
                         }
