@@ -230,7 +230,9 @@ namespace ZenvaLia.Tests
 				Priv.Click(form, "restore");
 				Gui.PumpUntil(() => form.Visible && form.WindowState == FormWindowState.Normal, 5);
 
+				// Each Explorer runs as its own process: wait for the first before starting the second.
 				Priv.Call(form, "Form1_DoubleClick", form, EventArgs.Empty);
+				Gui.PumpUntil(() => File.Exists(record) && File.ReadAllLines(record).Length == 1);
 				Priv.Call(form, "Form1_MouseClick", form, new MouseEventArgs(MouseButtons.Right, 1, 5, 5, 0));
 				Gui.PumpUntil(() => File.Exists(record) && File.ReadAllLines(record).Length == 2);
 				Assert.Equal(new[] { form.specFldrAppData, Path.GetDirectoryName(Application.ExecutablePath) }, File.ReadAllLines(record));
