@@ -121,10 +121,8 @@ namespace ZenvaLia
 
         private void archiveEncryptedFiles(string pathOfLastFileEncrypted, int fileNum)
         {
-            string lastEncryptedFile = pathOfLastFileEncrypted;
-
             // Get the directory in which the encrypted file is located.
-            string encFileDir = Path.GetDirectoryName(lastEncryptedFile);
+            string encFileDir = Path.GetDirectoryName(pathOfLastFileEncrypted);
 
             string fld;
             if (this.userSelectedDirectoryToolStripMenuItem.Checked)    fld = this.usrOutputDir + @"\output\archived";
@@ -247,8 +245,8 @@ namespace ZenvaLia
                 debugWriteLineMulti(2);
                 alreadyProcessed++;
                 e.Result = alreadyProcessed.ToString() + @"|";
-                e.Result = (string)(e.Result) + totalBytesProcessed.ToString();
-                int percentDone = Convert.ToInt32((double)alreadyProcessed * ((double)100 / (double)totalFiles));
+                e.Result = e.Result + totalBytesProcessed.ToString();
+                int percentDone = Convert.ToInt32(alreadyProcessed * (100d / totalFiles));
                 if (alreadyProcessed + 1 > totalFiles) alreadyProcessed = 0;
 
                 this.sBatchProg = "(" + (alreadyProcessed + 1).ToString() + @" of " + totalFiles.ToString() + @")";
@@ -620,7 +618,7 @@ namespace ZenvaLia
                         if (line == @"start program when Windows starts") this.startProgramWhenWindowsLaunchesToolStripMenuItem1.Checked = true;
                         else this.startProgramWhenWindowsLaunchesToolStripMenuItem1.Checked = false;
                         if (this.startProgramWhenWindowsLaunchesToolStripMenuItem1.Checked)
-                            using (RegistryKey run = Registry.CurrentUser.OpenSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Run", true)) run.SetValue(@"ZenvaLia", Application.ExecutablePath.ToString());
+                            using (RegistryKey run = Registry.CurrentUser.OpenSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Run", true)) run.SetValue(@"ZenvaLia", Application.ExecutablePath);
                     }
 
                     // Whether to start the program minimized to the taskbar tray: line 11.
@@ -705,9 +703,8 @@ namespace ZenvaLia
 
         private void cleanAppDataOutputSubdirs(string path)
         {
-            string subdir = path;
             List<string> filesRecursively;
-            filesRecursively = clsGetFilesRecursively.GetFilesRecursively(subdir);
+            filesRecursively = clsGetFilesRecursively.GetFilesRecursively(path);
             try
             {
                 // Don't delete backups or zip archives.
@@ -799,42 +796,39 @@ namespace ZenvaLia
 
         private void createBackupIfNeeded(string origFile)
         {
-            string origFileEvaluated = origFile;
-
             // IF file in process is a decrypted (normal) file AND if the user has chosen the backup option, create a backup of the file.
-            if (!origFileEvaluated.Contains(Form1.ExtensionOfEncryptedFile) && backupUnencryptedFilesBeforeEncryptingToolStripMenuItem.Checked)
+            if (!origFile.Contains(Form1.ExtensionOfEncryptedFile) && backupUnencryptedFilesBeforeEncryptingToolStripMenuItem.Checked)
             {
-                createBackupOfOrigFileInAppropriateBackupSubdirectory(origFileEvaluated);
+                createBackupOfOrigFileInAppropriateBackupSubdirectory(origFile);
             }
         }
 
         private void createBackupOfOrigFileInAppropriateBackupSubdirectory(string origFile)
         {
-            string origFileEvaluated = origFile;
             string pathBackup;
             try
             {
                 if (sameDirectoryAsInputFileToolStripMenuItem.Checked)
                 {
-                    pathBackup = origFileEvaluated + @".bak";
+                    pathBackup = origFile + @".bak";
                     if (File.Exists(pathBackup)) File.Delete(pathBackup);
-                    File.Copy(origFileEvaluated, pathBackup);
+                    File.Copy(origFile, pathBackup);
                 }
 
                 if (collectOutputInSingleDirectoryToolStripMenuItem.Checked)
                 {
-                    pathBackup = specFldrAppData + @"\output\backups\" + Path.GetFileName(origFileEvaluated) + @".bak";
+                    pathBackup = specFldrAppData + @"\output\backups\" + Path.GetFileName(origFile) + @".bak";
                     if (!Directory.Exists(specFldrAppData + @"\output\backups\")) Directory.CreateDirectory(specFldrAppData + @"\output\backups\");
                     if (File.Exists(pathBackup)) File.Delete(pathBackup);
-                    File.Copy(origFileEvaluated, pathBackup);
+                    File.Copy(origFile, pathBackup);
                 }
 
                 if (userSelectedDirectoryToolStripMenuItem.Checked)
                 {
-                    pathBackup = usrOutputDir + @"\output\backups\" + Path.GetFileName(origFileEvaluated) + @".bak";
+                    pathBackup = usrOutputDir + @"\output\backups\" + Path.GetFileName(origFile) + @".bak";
                     if (!Directory.Exists(usrOutputDir + @"\output\backups\"))  Directory.CreateDirectory(usrOutputDir + @"\output\backups\");
                     if (File.Exists(pathBackup)) File.Delete(pathBackup);
-                    File.Copy(origFileEvaluated, pathBackup);
+                    File.Copy(origFile, pathBackup);
                 }
             }
             catch (Exception)
@@ -910,7 +904,7 @@ namespace ZenvaLia
                     try
                     {
                         // Just in case somehow we went beyond 100 when counting bytes for progbar.
-                        int percentDone = Convert.ToInt32((double)bytesRead * ((double)100 / (double)operableFilesize));
+                        int percentDone = Convert.ToInt32(bytesRead * (100d / operableFilesize));
                         if (percentDone > 100) percentDone = 100;
                         if (percentDone == lastPercentDone) continue;
                         lastPercentDone = percentDone;
@@ -1168,7 +1162,7 @@ namespace ZenvaLia
                     try
                     {
                         // Just in case somehow we went beyond 100 when counting bytes for progbar.
-                        int percentDone = Convert.ToInt32((double)bytesRead * ((double)100 / (double)operableFilesize));
+                        int percentDone = Convert.ToInt32(bytesRead * (100d / operableFilesize));
                         if (percentDone > 100) percentDone = 100;
                         if (percentDone == lastPercentDone) continue;
                         lastPercentDone = percentDone;
@@ -1303,8 +1297,7 @@ namespace ZenvaLia
         private void Form1_DoubleClick(object sender, EventArgs e)
         {
             // Double-clicking to open my special appdata folder.
-            string pth = specFldrAppData;
-            Process.Start(@"explorer.exe", "\"" + pth + "\"");
+            Process.Start(@"explorer.exe", "\"" + specFldrAppData + "\"");
         }
 
         private void Form1_DragDrop(object sender, DragEventArgs e)
@@ -1314,7 +1307,6 @@ namespace ZenvaLia
             try
             {
                 this.Text = @"Please wait... enqueing files...";
-                int lModified = 0;
                 Array a = (Array)e.Data.GetData(DataFormats.FileDrop);
 
                 if (a == null) return;
@@ -1357,7 +1349,6 @@ namespace ZenvaLia
                                 {
                                     sw.WriteLine(file);
                                 }
-                                lModified++;
                             }
                         }
 
@@ -1375,7 +1366,6 @@ namespace ZenvaLia
                                 {
                                     sw.WriteLine(file);
                                 }
-                                lModified++;
                             }
                         }
                     }
@@ -1721,9 +1711,7 @@ namespace ZenvaLia
         private clsJobInfo jobInstanceDeserialized(string pathToJobOnDisk)
         {
             clsJobInfo returnInstance = null;
-            string strFile = pathToJobOnDisk;
-
-            using (FileStream fs = new FileStream(strFile, FileMode.Open, FileAccess.Read, FileShare.None))
+            using (FileStream fs = new FileStream(pathToJobOnDisk, FileMode.Open, FileAccess.Read, FileShare.None))
             {
                 try
                 {
@@ -1916,14 +1904,12 @@ namespace ZenvaLia
             else preserveFormLocationAcrossRunsToolStripMenuItem.Checked = false;
         }
 
-        private void processFile(string filepath, int fileNum, int totalNumFiles)
+        private void processFile(string origFilepath, int fileNum, int totalNumFiles)
         {
             try
             {
                 // Get length of file.
-                long operableFilesize = new FileInfo(filepath).Length;
-
-                string origFilepath = filepath;
+                long operableFilesize = new FileInfo(origFilepath).Length;
 
                 // When executing a job, always create a backup in the appropriate backup directory.
                 if (this.executingJob) this.createBackupOfOrigFileInAppropriateBackupSubdirectory(origFilepath);
@@ -2169,8 +2155,7 @@ namespace ZenvaLia
                 DialogResult result = MessageBox.Show(msg, @"Maximum jobs already saved to disk", MessageBoxButtons.YesNo);
                 if (result == DialogResult.Yes)
                 {
-                    string dir = jobsPendingFldr;
-                    Process.Start(@"explorer.exe", "\"" + dir + "\"");
+                    Process.Start(@"explorer.exe", "\"" + jobsPendingFldr + "\"");
                 }
                 this.TopMost = true;
                 return;
@@ -2208,9 +2193,7 @@ namespace ZenvaLia
 
         private void serializeJobInfoToDisk(clsJobInfo ji)
         {
-            string strFile = ji.SavePath;
-
-            using (FileStream fs = new FileStream(strFile, FileMode.OpenOrCreate, FileAccess.Write, FileShare.None))
+            using (FileStream fs = new FileStream(ji.SavePath, FileMode.OpenOrCreate, FileAccess.Write, FileShare.None))
             {
                 try
                 {
@@ -2408,7 +2391,7 @@ namespace ZenvaLia
             {
                 this.startProgramWhenWindowsLaunchesToolStripMenuItem1.Checked = true;
                 RegistryKey RegKeyApp = Registry.CurrentUser.OpenSubKey(subDirStartup, true);
-                RegKeyApp.SetValue(@"ZenvaLia", Application.ExecutablePath.ToString());
+                RegKeyApp.SetValue(@"ZenvaLia", Application.ExecutablePath);
             }
             else
             {
@@ -2493,10 +2476,9 @@ namespace ZenvaLia
             foreach (FileInfo jobFile in jobFiles)
             {
                 // Create local variables.
-                clsJobInfo tmpInfo = new clsJobInfo();
                 clsJobCache tmpCache = new clsJobCache();
 
-                tmpInfo = jobInstanceDeserialized(jobFile.FullName);
+                clsJobInfo tmpInfo = jobInstanceDeserialized(jobFile.FullName);
 
                 // A job file that can't be read (its error was shown) is left out of the cache.
                 if (tmpInfo == null) continue;

@@ -368,12 +368,11 @@ namespace ZenvaLia
 
         private string getNameOfTopLvFolder()
         {
-            string retVal = string.Empty, path = string.Empty;
+            string retVal = string.Empty;
             int sliceIdx = -1;
 
-            path = topLvDirPath;
-            sliceIdx = path.LastIndexOf("\\");
-            retVal = path.Substring(sliceIdx + 1, path.Length - sliceIdx - 1);
+            sliceIdx = topLvDirPath.LastIndexOf("\\");
+            retVal = topLvDirPath.Substring(sliceIdx + 1, topLvDirPath.Length - sliceIdx - 1);
 
             return retVal;
         }
@@ -941,9 +940,7 @@ namespace ZenvaLia
 
         private void serializeJobInfoToDisk(clsJobInfo ji)
         {
-            string fSpec = ji.SavePath;
-
-            FileStream ofStream = new FileStream(fSpec, FileMode.OpenOrCreate, FileAccess.Write, FileShare.None);
+            FileStream ofStream = new FileStream(ji.SavePath, FileMode.OpenOrCreate, FileAccess.Write, FileShare.None);
             try
             {
                 BinaryFormatter bin = new BinaryFormatter();
