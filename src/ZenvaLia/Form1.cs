@@ -290,7 +290,7 @@ namespace ZenvaLia
             this.alreadyProcessed = 0;
             this.filesDropped = 0;
 
-            this.Text = @"ZenvaLia 0.16";
+            this.Text = Form1.AppTitle;
 
             this.TopMost = false;
             string opcompleted = string.Empty;
@@ -399,7 +399,7 @@ namespace ZenvaLia
             {
                 jobCompleteMsg += @" and completed on " + DateTime.Now.ToShortDateString() + @" at ";
                 jobCompleteMsg += DateTime.Now.ToLongTimeString();
-                using (StreamWriter sw = File.AppendText(jobsFldr + @"\finished.txt"))
+                using (StreamWriter sw = File.AppendText(jobsFinished))
                 {
                     sw.WriteLine(jobCompleteMsg);
                 }
@@ -472,7 +472,7 @@ namespace ZenvaLia
             if (Path.GetExtension(fileout) == Form1.ExtensionOfEncryptedFile)
             {
                 // If filout is encrypted, we strip off '.kpt', creating a decryption output file.
-                fileout = fileout.Substring(0, fileout.Length - 4);
+                fileout = fileout.Substring(0, fileout.Length - Form1.ExtensionOfEncryptedFile.Length);
             }
             else
             {
@@ -1081,7 +1081,7 @@ namespace ZenvaLia
 
         private void deleteScheduledJobsToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            DirectoryInfo jobDir    = new DirectoryInfo((jobsFldr + @"\pending"));
+            DirectoryInfo jobDir    = new DirectoryInfo(jobsPendingFldr);
             FileInfo[] jobFiles     = jobDir.GetFiles(@"job*.dat");
 
             if (jobFiles.GetLength(0) < 1)
@@ -1539,7 +1539,7 @@ namespace ZenvaLia
         private int getNumOfJobsSavedToDisk()
         {
             int returnInt = 0;
-            DirectoryInfo jobDir = new DirectoryInfo((jobsPendingFldr));
+            DirectoryInfo jobDir = new DirectoryInfo(jobsPendingFldr);
             FileInfo[] jobFiles = jobDir.GetFiles(@"job*.dat");
             returnInt = jobFiles.GetLength(0);
             return returnInt;
@@ -2465,7 +2465,7 @@ namespace ZenvaLia
             for (int i = 0; i < missedJobFiles.GetUpperBound(0) + 1; i++) missedJobFiles[i] = string.Empty;
 
             // Find the number of pending (.dat) jobs.
-            DirectoryInfo jobDir    = new DirectoryInfo((jobsPendingFldr));
+            DirectoryInfo jobDir    = new DirectoryInfo(jobsPendingFldr);
             FileInfo[] jobFiles     = jobDir.GetFiles(@"job*.dat");
             pendingJobs = jobFiles.GetLength(0);
 
