@@ -205,7 +205,6 @@ namespace ZenvaLia
 
         private void batchWorker_DoWork(object sender, DoWorkEventArgs e)
         {
-            // -1-
             // Delete the momentaryData.txt file, if it exists.
             if (System.IO.File.Exists(this.specFldrAppData + @"\momentaryData.txt"))    File.Delete(this.specFldrAppData + @"\momentaryData.txt");
 
@@ -218,7 +217,6 @@ namespace ZenvaLia
             if (System.IO.File.Exists(this.specFldrAppData + @"\securelyDeleteMsgs.txt"))    File.Delete(this.specFldrAppData + @"\securelyDeleteMsgs.txt");
 
 
-            // -2-
             // Get the list of files-to-be-processed from the toProcess.txt file.
             loadingFilesList = true;
             List<string> filesList = this.getFilesToBeProcessed();
@@ -229,7 +227,6 @@ namespace ZenvaLia
             totalFiles = filesList.Count;
             long totalBytesProcessed = 0;
 
-            // -3-
             // Process each file.
             start = System.DateTime.Now;
 
@@ -1248,7 +1245,6 @@ namespace ZenvaLia
         private ProgressBar progFile    = new ProgressBar();
         private ProgressBar progBatch   = new ProgressBar();
 
-        #region methods
         private void Form1_FormClosing(object sender, FormClosingEventArgs e)
         {
             if (busy == true)
@@ -2401,8 +2397,7 @@ namespace ZenvaLia
 
             }
         }
-        #endregion
-        #region events
+
         private void tmrSched_Tick(object sender, EventArgs e)
         {
             if(repeating60sec < 60) repeating60sec++;
@@ -2610,8 +2605,7 @@ namespace ZenvaLia
             if (!zipArchiveEncryptedFilesAfterEncryptionToolStripMenuItem.Checked)  zipArchiveEncryptedFilesAfterEncryptionToolStripMenuItem.Checked = true;
             else                                                                    zipArchiveEncryptedFilesAfterEncryptionToolStripMenuItem.Checked = false;
         }
-        #endregion events
-        #region Dispose
+
         /// <summary>
         /// Clean up any resources being used.
         /// </summary>
@@ -3136,6 +3130,5 @@ namespace ZenvaLia
 
         }
         #endregion Windows Form Designer generated code
-        #endregion Dispose
     }
 }
