@@ -202,7 +202,7 @@ namespace ZenvaLia.Tests
 				frmSched sched = new frmSched();
 				sched.Show();
 				Assert.Equal(7, Priv.Get<NumericUpDown>(sched, "numUpDnMinutes").Value);
-				DateTime at = Priv.Get<DateTimePicker>(sched, "dtPickerTime").Value;
+				DateTime at = Priv.Get<DateTimePicker>(sched, "dtPickerDDMMYY").Value.Date + Priv.Get<DateTimePicker>(sched, "dtPickerTime").Value.TimeOfDay;
 				Assert.InRange((at - DateTime.Now).TotalMinutes, 88, 91);
 			});
 		}
